@@ -1,0 +1,4 @@
+namespace MIROVIA.SView.JsonScript
+{
+    public delegate void Action_ExecuteBefore(object sender, string strInfo);
+}

@@ -1,0 +1,39 @@
+using Newtonsoft.Json.Linq;
+using M3DSharp;
+
+namespace MIROVIA.SView.JsonScript
+{
+    /// <summary>
+    /// JsonScript解析动作:（设置模型名称）
+    /// </summary>
+    public class SSetModelNameParser : SActionParser
+    {
+        public SSetModelNameParser()
+        { 
+        }
+
+        public SSetModelNameParser(MIROVIA.SView.Base.SViewControl sviewControl, JObject jsonObj)
+            : base(sviewControl, jsonObj)
+        {
+        }
+
+        public override SAction ExecuteParse()
+        {
+            if (jsonObj == null)
+            {
+                return null;
+            }
+            
+            SAction retAction = new SSetModelNameAction(sviewControl);
+               
+            //模型路径和名称
+            if (jsonObj["plcPath"] != null)
+                ((SSetModelNameAction)retAction).ModelPath = (string)jsonObj["plcPath"];
+            if (jsonObj["name"] != null)
+                ((SSetModelNameAction)retAction).Name = (string)jsonObj["name"];
+
+
+            return retAction;
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using MIROVIA.SView.Base;
+using Newtonsoft.Json.Linq;
+using System;
+using AnimationDesignerCLI;
+
+namespace MIROVIA.SView.JsonScript
+{
+    public class SColorAnimationParser : SActionParser
+    {
+        public SColorAnimationParser()
+            : base()
+        {
+        }
+
+        public SColorAnimationParser(SViewControl sviewControl, JObject jsonObj)
+            : base(sviewControl, jsonObj)
+        {
+        }
+
+        public override SAction ExecuteParse()
+        {
+            if (jsonObj == null)
+            {
+                return null;
+            }
+
+            SAction action = new SColorAnimationAction(sviewControl);
+
+            if (jsonObj["plcPath"] != null)
+            {
+                ((SColorAnimationAction)action).ModelPath = (String)jsonObj["plcPath"];
+            }
+            if (jsonObj["color"] != null)
+            {
+                CLIAniPoint ap = new CLIAniPoint();
+                JArray color = (JArray)jsonObj["color"];
+                ap.X = (int)color[0];
+                ap.Y = (int)color[1];
+                ap.Z = (int)color[2];
+                ((SColorAnimationAction)action).SetTargetColor(ap);
+            }
+            if (jsonObj["interval"] != null)
+            {
+                ((SColorAnimationAction)action).Interval = (int)jsonObj["interval"];
+            }
+
+            return action;
+        }
+    }
+}

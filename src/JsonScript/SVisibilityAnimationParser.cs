@@ -1,0 +1,53 @@
+using MIROVIA.SView.Base;
+using Newtonsoft.Json.Linq;
+using System;
+using M3DCLI;
+
+namespace MIROVIA.SView.JsonScript
+{
+    public class SVisibilityAnimationParser : SActionParser
+    {
+        public SVisibilityAnimationParser()
+            : base()
+        {
+        }
+
+        public SVisibilityAnimationParser(SViewControl sviewControl, JObject jsonObj)
+            : base(sviewControl, jsonObj)
+        {
+        }
+
+        public override SAction ExecuteParse()
+        {
+            if (jsonObj == null)
+            {
+                return null;
+            }
+
+            SAction action = new SVisibilityAnimationAction(sviewControl);
+
+            if (jsonObj["plcPath"] != null)
+            {
+                ((SVisibilityAnimationAction)action).ModelPath = (String)jsonObj["plcPath"];
+            }
+            if (jsonObj["measureIDs"] != null)
+            {
+                ((SVisibilityAnimationAction)action).MeasureIDs = (String)jsonObj["measureIDs"];
+            }
+            if (jsonObj["annotationIDs"] != null)
+            {
+                ((SVisibilityAnimationAction)action).AnnotationIDs = (String)jsonObj["annotationIDs"];
+            }
+            if (jsonObj["visible"] != null)
+            {
+                ((SVisibilityAnimationAction)action).Visible = (bool)jsonObj["visible"];
+            }
+            if (jsonObj["interval"] != null)
+            {
+                ((SVisibilityAnimationAction)action).Interval = (int)jsonObj["interval"];
+            }
+
+            return action;
+        }
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+using MIROVIA.SView.Base;
+using M3DSharp;
+
+namespace MIROVIA.SView.JsonScript
+{
+    class SSetModelColorAction : SAction
+    {
+        public string ModelPath { get; set; }
+        public M3DSharp.Color Color { get; set; }
+
+        public SSetModelColorAction(SViewControl sviewControl)
+            : base(sviewControl)
+        {
+            ModelPath = "";
+            Color = null;
+        }
+
+        public override bool ExecuteAction()
+        {
+            bool bFlag = base.ExecuteAction();
+            if (!bFlag)
+            {
+                return false;
+            }
+
+            SendBeforeEvent(this, ActionName);
+            bFlag = SetModelColor();
+            SendAfterEvent(this, GetActionInfo(bFlag));
+
+            return bFlag;
+        }
+
+        private bool SetModelColor()
+        {
+            if (ModelPath.Equals("") || Color == null)
+            {
+                return false;
+            }
+
+            bool bFlag = false;
+            string[] aryPath = System.Text.RegularExpressions.Regex.Split(ModelPath, ";", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            foreach (string strObjectPath in aryPath)
+            {
+                if (string.IsNullOrEmpty(strObjectPath))
+                {
+                    continue;
+                }
+
+                string strM3DObjectPath = "M3D|MAIN|" + strObjectPath;
+                M3DCLI.SModel model = sviewControl.GetModelByPath(strM3DObjectPath);
+                if (model != null)
+                {
+                    model.SetColor(Color);
+                    bFlag = true;
+                }
+            }
+
+            return bFlag;
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace MIROVIA.SView.JsonScript
+{
+    public delegate void Action_ExecuteAfter(object sender, string strInfo);
+}

@@ -1,0 +1,4 @@
+namespace MIROVIA.SView.JsonScript
+{
+    public delegate void Command_ExecuteAfter(object sender, string strInfo);
+}

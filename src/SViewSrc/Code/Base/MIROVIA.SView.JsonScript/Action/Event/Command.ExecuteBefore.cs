@@ -1,0 +1,4 @@
+namespace MIROVIA.SView.JsonScript
+{
+    public delegate void Command_ExecuteBefore(object sender, string strInfo);
+}
