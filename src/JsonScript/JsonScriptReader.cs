@@ -62,7 +62,7 @@ namespace MIROVIA.SView.JsonScript
                     {
                         string name = jsonProp.Name;
                         string typeName = jsonProp.Value.ToString();
-                        mapActionNameParser.Add(name, typeName);
+                        mapActionNameParser[name] = typeName;
                     }
                 }
 
@@ -73,7 +73,7 @@ namespace MIROVIA.SView.JsonScript
                     {
                         string name = jsonProp.Name;
                         string typeName = jsonProp.Value.ToString();
-                        mapCommandNameParser.Add(name, typeName);
+                        mapCommandNameParser[name] = typeName;
                     }
                 }
             }

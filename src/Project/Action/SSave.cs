@@ -12,7 +12,10 @@ namespace MIROVIA.SView.JsonScript
 
         public SSaveAction(SViewControl sviewControl)
             : base(sviewControl)
-        {}
+        {
+            FilePath = "";
+            ModelPath = "";
+        }
 
         public override bool ExecuteAction()
         {

@@ -30,7 +30,11 @@ namespace MIROVIA.SView.JsonScript
 
         private bool ScreenToWorldPoint()
         {
-            return true;
+            if (ScreenPoint == null)
+            {
+                return false;
+            }
+            return sviewControl.ScreenToWorldPoint(ScreenPoint.m_x, ScreenPoint.m_y) != null;
         }
     }
 }

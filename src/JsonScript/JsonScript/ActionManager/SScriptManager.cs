@@ -71,12 +71,12 @@ namespace MIROVIA.SView.JsonScript
  
         public SScriptManager()
         {
-            strSViewScript = AppDomain.CurrentDomain.BaseDirectory + "data\\jsonscript\\sviewscript.txt";;
+            strSViewScript = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "jsonscript", "sviewscript.txt");;
         }
 
         public SScriptManager(SViewControl sviewControl, string jsonStr)
         {
-            strSViewScript = AppDomain.CurrentDomain.BaseDirectory + "data\\jsonscript\\sviewscript.txt";;
+            strSViewScript = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "jsonscript", "sviewscript.txt");;
             this.sviewControl = sviewControl;
             this._jsonStr = jsonStr;
             scriptReader = new JsonScriptReader();
@@ -222,7 +222,7 @@ namespace MIROVIA.SView.JsonScript
         //动作解析类所在dll：主程序exe同级目录下JsonScript.dll
         private void LoadParserDll()
         {
-            string strPath = AppDomain.CurrentDomain.BaseDirectory + "JsonScript.dll"; 
+            string strPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "JsonScript.dll"); 
             if (File.Exists(strPath))
             {
                 _assemblyObject = Assembly.LoadFrom(strPath);

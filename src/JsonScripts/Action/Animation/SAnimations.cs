@@ -393,6 +393,35 @@ namespace MIROVIA.SView.JsonScript
             }
             return modelList;
         }
+
+        protected override bool RecKeyFrame(ref ArrayList modelList, AnimationDesignerCLI.CLISBehaviorAction newBehaviorAction)
+        {
+            if (modelList == null || modelList.Count <= 0)
+            {
+                return false;
+            }
+            if (newBehaviorAction == null)
+            {
+                return false;
+            }
+            bool bshow = sviewControl.AnimationAPI.GetShowRecUI();
+            sviewControl.AnimationAPI.SetShowRecUI(true);
+
+            ArrayList ppModelPath = new ArrayList();
+            ArrayList ppInstanceName = new ArrayList();
+            foreach (SShape p_shape in modelList)
+            {
+                string strModelPath = sviewControl.AnimationAPI.ConvertPlcPathToSAPlcPath(p_shape.GetPath(), 16, AnimationDesignerCLI.CLITargetObjectType.CLI_SAT_Direct);
+                ppModelPath.Add(strModelPath);
+                ppInstanceName.Add(p_shape.GetName());
+            }
+            sviewControl.AnimationAPI.SetAutoKeyFrameNum(Interval * newBehaviorAction.GetTicksPerSecond() / 1);
+            sviewControl.AnimationAPI.AddVisibleFadeKeyFrame(ppModelPath, ppInstanceName, Visible, newBehaviorAction);
+
+            sviewControl.AnimationAPI.SetShowRecUI(bshow);
+
+            return true;
+        }
     }
 
     public class SColorAnimationAction : SAnimationAction
@@ -407,6 +436,44 @@ namespace MIROVIA.SView.JsonScript
         {
             TargetColor = targetColor;
         }      
+
+        protected override bool RecKeyFrame(ref ArrayList modelList, AnimationDesignerCLI.CLISBehaviorAction newBehaviorAction)
+        {
+            if (modelList == null || modelList.Count <= 0)
+            {
+                return false;
+            }
+            if (newBehaviorAction == null || TargetColor == null)
+            {
+                return false;
+            }
+            bool bshow = sviewControl.AnimationAPI.GetShowRecUI();
+            sviewControl.AnimationAPI.SetShowRecUI(true);
+
+            ArrayList ppModelPath = new ArrayList();
+            ArrayList ppInstanceName = new ArrayList();
+            ArrayList p_colorNow = new ArrayList();
+            ArrayList p_colorTarget = new ArrayList();
+            foreach (SModel p_model in modelList)
+            {
+                string strModelPath = sviewControl.AnimationAPI.ConvertPlcPathToSAPlcPath(p_model.GetPath(), 16, AnimationDesignerCLI.CLITargetObjectType.CLI_SAT_Direct);
+                ppModelPath.Add(strModelPath);
+                ppInstanceName.Add(p_model.GetName());
+                Color color = p_model.GetColor();
+                AnimationDesignerCLI.CLIAniPoint p_color = new AnimationDesignerCLI.CLIAniPoint();
+                p_color.X = color.m_r;
+                p_color.Y = color.m_g;
+                p_color.Z = color.m_b;
+                p_colorNow.Add(p_color);
+                p_colorTarget.Add(TargetColor);
+            }
+            sviewControl.AnimationAPI.SetAutoKeyFrameNum(Interval * newBehaviorAction.GetTicksPerSecond() / 1);
+            sviewControl.AnimationAPI.AddColorKeyFrame(ppModelPath, ppInstanceName, p_colorNow, p_colorTarget, newBehaviorAction);
+
+            sviewControl.AnimationAPI.SetShowRecUI(bshow);
+
+            return true;
+        }
     }
 
     public class STwinkleAnimationAction : SAnimationAction
@@ -422,6 +489,48 @@ namespace MIROVIA.SView.JsonScript
         public void SetTargetColor(AnimationDesignerCLI.CLIAniPoint targetColor)
         {
             TargetColor = targetColor;
+        }
+
+        protected override bool RecKeyFrame(ref ArrayList modelList, AnimationDesignerCLI.CLISBehaviorAction newBehaviorAction)
+        {
+            if (modelList == null || modelList.Count <= 0)
+            {
+                return false;
+            }
+            if (newBehaviorAction == null || TargetColor == null || Count <= 0)
+            {
+                return false;
+            }
+            bool bshow = sviewControl.AnimationAPI.GetShowRecUI();
+            sviewControl.AnimationAPI.SetShowRecUI(true);
+
+            ArrayList ppModelPath = new ArrayList();
+            ArrayList ppInstanceName = new ArrayList();
+            ArrayList p_colorNow = new ArrayList();
+            ArrayList p_colorTarget = new ArrayList();
+            foreach (SModel p_model in modelList)
+            {
+                string strModelPath = sviewControl.AnimationAPI.ConvertPlcPathToSAPlcPath(p_model.GetPath(), 16, AnimationDesignerCLI.CLITargetObjectType.CLI_SAT_Direct);
+                ppModelPath.Add(strModelPath);
+                ppInstanceName.Add(p_model.GetName());
+                Color color = p_model.GetColor();
+                AnimationDesignerCLI.CLIAniPoint p_color = new AnimationDesignerCLI.CLIAniPoint();
+                p_color.X = color.m_r;
+                p_color.Y = color.m_g;
+                p_color.Z = color.m_b;
+                p_colorNow.Add(p_color);
+                p_colorTarget.Add(TargetColor);
+            }
+            sviewControl.AnimationAPI.SetAutoKeyFrameNum(Interval * newBehaviorAction.GetTicksPerSecond() / (Count * 2));
+            for (int i = 0; i < Count; i++)
+            {
+                sviewControl.AnimationAPI.AddColorKeyFrame(ppModelPath, ppInstanceName, p_colorNow, p_colorTarget, newBehaviorAction);
+                sviewControl.AnimationAPI.AddColorKeyFrame(ppModelPath, ppInstanceName, p_colorTarget, p_colorNow, newBehaviorAction);
+            }
+
+            sviewControl.AnimationAPI.SetShowRecUI(bshow);
+
+            return true;
         }
     }
 

@@ -59,7 +59,7 @@ namespace MIROVIA.SView.JsonScript
             sviewControl.AnimationAPI.SetShowRecUI(true);
             if (Undo)
             {
-                sviewControl.GetUnDoRecorder().BeginRecord(Utils.ControlResource.FindString("Undo_Unscrew"));
+                sviewControl.GetUnDoRecorder().BeginRecord(MIROVIA.SView.Base.Utils.ControlResource.FindString("Undo_Unscrew"));
             }
 
             int modelNum = (int)(System.Math.Abs(Round)) * 3 + 1;

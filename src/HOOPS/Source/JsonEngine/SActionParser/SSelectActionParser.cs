@@ -26,10 +26,15 @@ namespace MIROVIA.SView.JsonScript
             {
                 return null;
             }
-            SShowModelViewAction action = new SShowModelViewAction(sviewControl);
-            if (jsonObj["modelViewID"] != null)
+            SSelectShapeAction action = new SSelectShapeAction(sviewControl);
+            if (jsonObj["type"] != null)
             {
-                action.ModelViewID = (int)jsonObj["modelViewID"];
+                action.Type = (int)jsonObj["type"];
+            }
+            if (jsonObj["position"] != null)
+            {
+                JArray posArr = (JArray)jsonObj["position"];
+                action.Position = new Vector2((float)posArr[0], (float)posArr[1]);
             }
 
             return action;

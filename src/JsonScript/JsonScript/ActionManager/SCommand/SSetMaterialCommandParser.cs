@@ -13,7 +13,12 @@ namespace MIROVIA.SView.JsonScript
         }
         public override SCommand ExecuteParse()
         {
-            return new SSetMaterialCommand(sviewControl);
+            if (jsonObj == null)
+                return null;
+            SSetMaterialCommand ssetMaterialCommand = new SSetMaterialCommand(sviewControl);
+            if (jsonObj["type"] != null)
+                ssetMaterialCommand.Type = (int)jsonObj["type"];
+            return ssetMaterialCommand;
         }
     }
 }

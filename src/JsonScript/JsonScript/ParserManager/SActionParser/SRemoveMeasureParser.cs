@@ -24,22 +24,11 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction retAction = new SEditAnnotationFillColorAction(sviewControl);
+            SAction retAction = new SRemoveMeasureAction(sviewControl);
 
             //测量的ID
             if (jsonObj["id"] != null)
-                ((SEditAnnotationFillColorAction)retAction).ID = (int)jsonObj["id"];            
-            //填充颜色
-            if (jsonObj["fillColor"] != null)
-            {
-                JArray jsonArray = (JArray)jsonObj["fillColor"];
-                Color color = new Color();
-                color.m_r = (float)jsonArray[0];
-                color.m_g = (float)jsonArray[1];
-                color.m_b = (float)jsonArray[2];
-
-                ((SEditAnnotationFillColorAction)retAction).FillColor = color;
-            }
+                ((SRemoveMeasureAction)retAction).MeasureID = (int)jsonObj["id"];            
  
             return retAction;
         }

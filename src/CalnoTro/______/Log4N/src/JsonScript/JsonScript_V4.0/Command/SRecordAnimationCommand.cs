@@ -277,6 +277,7 @@ namespace MIROVIA.SView.JsonScript
                 return false;
 
             hr = pluginmgr.ExecuteCmd("Twinkle");
+            SendAfterEvent(this, this.GetCommandInfo(hr == 0));
             if (hr != 0)
                 return false;
 

@@ -1,4 +1,0 @@
-namespace MIROVIA.SView.JsonScript
-{
-    public delegate void Action_ExecuteAfter(object sender, string strInfo);
-}

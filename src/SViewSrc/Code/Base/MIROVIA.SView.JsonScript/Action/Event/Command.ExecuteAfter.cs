@@ -1,4 +1,0 @@
-namespace MIROVIA.SView.JsonScript
-{
-    public delegate void Command_ExecuteAfter(object sender, string strInfo);
-}

@@ -1,4 +1,0 @@
-namespace MIROVIA.SView.JsonScript
-{
-    public delegate void Command_ExecuteBefore(object sender, string strInfo);
-}
