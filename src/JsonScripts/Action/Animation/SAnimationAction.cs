@@ -214,6 +214,24 @@ namespace MIROVIA.SView.JsonScript
 
         protected abstract bool RecKeyFrame(ref ArrayList modelList, CLISBehaviorAction newBehaviorAction);
 
+        // 模型的路径、名称、当前颜色与目标颜色
+        protected void GetColorKeys(ArrayList modelList, CLIAniPoint targetColor, ArrayList ppModelPath, ArrayList ppInstanceName, ArrayList p_colorNow, ArrayList p_colorTarget)
+        {
+            foreach (SModel p_model in modelList)
+            {
+                string strModelPath = sviewControl.AnimationAPI.ConvertPlcPathToSAPlcPath(p_model.GetPath(), 16, CLITargetObjectType.CLI_SAT_Direct);
+                ppModelPath.Add(strModelPath);
+                ppInstanceName.Add(p_model.GetName());
+                Color color = p_model.GetColor();
+                CLIAniPoint p_color = new CLIAniPoint();
+                p_color.X = color.m_r;
+                p_color.Y = color.m_g;
+                p_color.Z = color.m_b;
+                p_colorNow.Add(p_color);
+                p_colorTarget.Add(targetColor);
+            }
+        }
+
         protected virtual ArrayList GetModelList()
         {
             string[] str = System.Text.RegularExpressions.Regex.Split(this.ModelPath, ";", System.Text.RegularExpressions.RegexOptions.IgnoreCase);

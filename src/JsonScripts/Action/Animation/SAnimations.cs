@@ -454,19 +454,7 @@ namespace MIROVIA.SView.JsonScript
             ArrayList ppInstanceName = new ArrayList();
             ArrayList p_colorNow = new ArrayList();
             ArrayList p_colorTarget = new ArrayList();
-            foreach (SModel p_model in modelList)
-            {
-                string strModelPath = sviewControl.AnimationAPI.ConvertPlcPathToSAPlcPath(p_model.GetPath(), 16, AnimationDesignerCLI.CLITargetObjectType.CLI_SAT_Direct);
-                ppModelPath.Add(strModelPath);
-                ppInstanceName.Add(p_model.GetName());
-                Color color = p_model.GetColor();
-                AnimationDesignerCLI.CLIAniPoint p_color = new AnimationDesignerCLI.CLIAniPoint();
-                p_color.X = color.m_r;
-                p_color.Y = color.m_g;
-                p_color.Z = color.m_b;
-                p_colorNow.Add(p_color);
-                p_colorTarget.Add(TargetColor);
-            }
+            GetColorKeys(modelList, TargetColor, ppModelPath, ppInstanceName, p_colorNow, p_colorTarget);
             sviewControl.AnimationAPI.SetAutoKeyFrameNum(Interval * newBehaviorAction.GetTicksPerSecond() / 1);
             sviewControl.AnimationAPI.AddColorKeyFrame(ppModelPath, ppInstanceName, p_colorNow, p_colorTarget, newBehaviorAction);
 
@@ -508,19 +496,7 @@ namespace MIROVIA.SView.JsonScript
             ArrayList ppInstanceName = new ArrayList();
             ArrayList p_colorNow = new ArrayList();
             ArrayList p_colorTarget = new ArrayList();
-            foreach (SModel p_model in modelList)
-            {
-                string strModelPath = sviewControl.AnimationAPI.ConvertPlcPathToSAPlcPath(p_model.GetPath(), 16, AnimationDesignerCLI.CLITargetObjectType.CLI_SAT_Direct);
-                ppModelPath.Add(strModelPath);
-                ppInstanceName.Add(p_model.GetName());
-                Color color = p_model.GetColor();
-                AnimationDesignerCLI.CLIAniPoint p_color = new AnimationDesignerCLI.CLIAniPoint();
-                p_color.X = color.m_r;
-                p_color.Y = color.m_g;
-                p_color.Z = color.m_b;
-                p_colorNow.Add(p_color);
-                p_colorTarget.Add(TargetColor);
-            }
+            GetColorKeys(modelList, TargetColor, ppModelPath, ppInstanceName, p_colorNow, p_colorTarget);
             sviewControl.AnimationAPI.SetAutoKeyFrameNum(Interval * newBehaviorAction.GetTicksPerSecond() / (Count * 2));
             for (int i = 0; i < Count; i++)
             {
