@@ -51,7 +51,7 @@ namespace MIROVIA.SView.Base
         private readonly Action<string> log;
         private readonly CCLIAnimationCallBack callBack;
         private readonly SAManager saManager = new SAManager();
-        private int autoKeyFrameNum = 30;
+        private int autoKeyFrameNum = 30, lastBehaviorActionId;
         private bool showRecUI, autoKey, recStatus;
 
         public SAnimationAPI(Action<string> log, CCLIAnimationCallBack callBack)
@@ -64,7 +64,7 @@ namespace MIROVIA.SView.Base
 
         public CLISBehaviorAction GetNewBehaviorAction()
         {
-            CLISBehaviorAction action = new CLISBehaviorAction(saManager.Actions.Count + 1, callBack, log);
+            CLISBehaviorAction action = new CLISBehaviorAction(++lastBehaviorActionId, callBack, log);
             saManager.Actions.Add(action);
             return action;
         }

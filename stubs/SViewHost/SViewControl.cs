@@ -131,31 +131,41 @@ namespace MIROVIA.SView.Base
         /// <summary>The world point under a screen point, or null when the point is outside the viewer.</summary>
         public Vector3 ScreenToWorldPoint(float x, float y)
         {
-            Vector3 result = x < 0 || y < 0 || x > ActualWidth || y > ActualHeight ? null : new Vector3(x - (float)ActualWidth / 2, (float)ActualHeight / 2 - y, 0);
+            Vector3 result = ToWorld(x, y);
             Log("ScreenToWorldPoint(" + x + ", " + y + ") -> " + (result == null ? "none" : result.ToString()));
             return result;
         }
 
-        /// <summary>The path of the deepest model whose world box covers the screen point in X and Y, or "".</summary>
         public string PickShape(float x, float y, int type)
         {
-            Vector3 p = ScreenToWorldPoint(x, y);
-            SModel hit = p == null ? null : AllModels().LastOrDefault(m =>
-            {
-                BoundingBox b = m.GetWorldBoudingBox();
-                return p.m_x >= b.Min.m_x && p.m_x <= b.Max.m_x && p.m_y >= b.Min.m_y && p.m_y <= b.Max.m_y;
-            });
-            string path = hit == null ? "" : hit.GetPath();
+            string path = Pick(x, y);
             Log("PickShape(" + x + ", " + y + ", " + type + ") -> " + path);
             return path;
         }
 
         public void SelectShape(float x, float y, int type, int pickGeoType)
         {
-            string path = PickShape(x, y, type);
+            string path = Pick(x, y);
             Selection.Clear();
             if (path != "") Selection.Add(path);
             Log("SelectShape(" + x + ", " + y + ", " + type + ", " + pickGeoType + ") -> " + path);
+        }
+
+        private Vector3 ToWorld(float x, float y)
+        {
+            return x < 0 || y < 0 || x > ActualWidth || y > ActualHeight ? null : new Vector3(x - (float)ActualWidth / 2, (float)ActualHeight / 2 - y, 0);
+        }
+
+        /// <summary>The path of the deepest model whose world box covers the screen point in X and Y, or "".</summary>
+        private string Pick(float x, float y)
+        {
+            Vector3 p = ToWorld(x, y);
+            SModel hit = p == null ? null : AllModels().LastOrDefault(m =>
+            {
+                BoundingBox b = m.GetWorldBoudingBox();
+                return p.m_x >= b.Min.m_x && p.m_x <= b.Max.m_x && p.m_y >= b.Min.m_y && p.m_y <= b.Max.m_y;
+            });
+            return hit == null ? "" : hit.GetPath();
         }
     }
 

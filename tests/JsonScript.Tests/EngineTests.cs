@@ -1,5 +1,6 @@
 using System.Linq;
 using MIROVIA.SView.Base;
+using MIROVIA.SView.JsonScript;
 using MIROVIA.SView.PluginBase;
 using Xunit;
 using static JsonScript.Tests.ScriptRun;
@@ -101,20 +102,15 @@ namespace JsonScript.Tests
         public void Job2_OneManagerParsesBothListsOfAScript()
         {
             ScriptRun run = new ScriptRun();
-            SScriptManagerBoth(run, Actions(Action("SetModelName", "{'plcPath':'PATH|0|0','name':'Plate'}")).TrimEnd('}') +
-                ",'Commands':[" + Command("Undo", "{}") + "]}");
+            SScriptManager manager = new SScriptManager(run.Control,
+                "{'Actions':[" + Action("SetModelName", "{'plcPath':'PATH|0|0','name':'Plate'}") + "],'Commands':[" + Command("Undo", "{}") + "]}");
 
-            Assert.Equal("Plate", run.Part(0).GetName());
-            Assert.True(run.Journalled("ExecuteCmd(Undo) -> 0"));
-        }
-
-        private static void SScriptManagerBoth(ScriptRun run, string json)
-        {
-            MIROVIA.SView.JsonScript.SScriptManager manager = new MIROVIA.SView.JsonScript.SScriptManager(run.Control, json);
             Assert.True(manager.ParseAction());
             Assert.True(manager.ParseCommand());
             Assert.Equal(0, manager.ExecuteAction());
             Assert.Equal(0, manager.ExecuteCommand());
+            Assert.Equal("Plate", run.Part(0).GetName());
+            Assert.True(run.Journalled("ExecuteCmd(Undo) -> 0"));
         }
     }
 }
