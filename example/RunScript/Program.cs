@@ -13,6 +13,7 @@ namespace RunScript
     public static class Program
     {
         private static bool started;
+        private static DateTime lastEvent;
 
         public static int Main(string[] args)
         {
@@ -65,23 +66,24 @@ namespace RunScript
         private static void OnBefore(object sender, string info)
         {
             started = true;
+            lastEvent = DateTime.Now;
             Console.WriteLine("before: " + info);
         }
 
         private static void OnAfter(object sender, string info)
         {
             started = false;
+            lastEvent = DateTime.Now;
             Console.WriteLine("after:  " + info);
         }
 
         // Keeps this thread's dispatcher running, as the viewer's would, until the item started last has sent its
-        // after-event, or ten seconds have passed.
+        // after-event, or ten seconds have passed since the last before- or after-event.
         private static void WaitForAfterEvents()
         {
-            DateTime deadline = DateTime.Now.AddSeconds(10);
             DispatcherFrame frame = new DispatcherFrame();
             DispatcherTimer poll = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(100) };
-            poll.Tick += (s, e) => frame.Continue = started && DateTime.Now < deadline;
+            poll.Tick += (s, e) => frame.Continue = started && DateTime.Now < lastEvent.AddSeconds(10);
             poll.Start();
             Dispatcher.PushFrame(frame);
             poll.Stop();
