@@ -27,7 +27,8 @@ namespace JsonScript.Tests
                 Action("VisibilityAnimation", "{'plcPath':'PATH|0|1','measureIDs':'7','annotationIDs':'1','visible':false,'interval':0}"),
                 Action("ColorAnimation", "{'plcPath':'PATH|0|2','color':[255,0,0],'interval':0}"),
                 Action("TwinkleAnimation", "{'plcPath':'PATH|0|0','color':[0,255,0],'count':2,'interval':0}"),
-                Action("ImageAnimation", "{'imageFilePath':'" + image + "','firstPickPoint':[100,100],'secondPickPoint':[300,200]}")), 12);
+                Action("ImageAnimation", "{'imageFilePath':'" + image + "','firstPickPoint':[100,100],'secondPickPoint':[300,200]}"),
+                Action("UnscrewAnimation", "{'plcPath':'PATH|0|2','direction':0,'offset':30,'round':1,'fadeout':false,'interval':0}")), 12);
 
             CLIKeyFrame move = Assert.Single(run.KeyFrames(1));
             Assert.Equal("CLI_SAT_Direct:PATH|0|2", move.Path);
@@ -42,6 +43,7 @@ namespace JsonScript.Tests
             Assert.Equal(30.0f, Point(unscrew[4], 0).Z, 3);
             Assert.Equal("Visible", unscrew[5].Kind);
             Assert.Equal("Default copy", run.Part(0).GetMaterial().Name);
+            Assert.Equal(30.0f, Point(run.KeyFrames(8)[4], 0).X, 3);
 
             Assert.Equal(new[] { "CLI_SAT_Direct:PATH|0|1", "CLI_SAT_Direct:MEASURE|7", "CLI_SAT_Direct:NOTE|1" }, run.KeyFrames(4).Select(f => f.Path));
             Assert.All(run.KeyFrames(4), f => Assert.Equal(false, f.Values[0]));
@@ -55,11 +57,11 @@ namespace JsonScript.Tests
             CLIKeyFrame picture = Assert.Single(run.KeyFrames(7));
             Assert.Equal("Image", picture.Kind);
             Assert.Equal(200.0f, Point(picture, 0).X);
-            Assert.Equal(50.0f, Point(picture, 0).Y);
+            Assert.Equal(150.0f, Point(picture, 0).Y);
             Assert.Single(run.Control.ScreenUILayerManager.Huds);
 
             Assert.All(run.Control.AnimationAPI.GetSAManager().Actions, a => Assert.True(a.Played));
-            Assert.Equal(8, run.After.Count);
+            Assert.Equal(9, run.After.Count);
             Assert.True(run.Journalled("CLIPlayEndCB failed"));
             File.Delete(image);
         }

@@ -33,7 +33,7 @@ namespace JsonScript.Tests
             RunEach(
                 new[] { "FreeMove", "MoveRotation", "ZoomModel", "RestoreLocation", "AssembleModels", "Explode", "Explode", "ChangeCameraToFace", "SelectAllShapes",
                     "ReverseSelectShapes", "SearchShapes", "ShowAllShapes", "ReverseShapesVisibility", "IsolateShapes", "WalkThrough", "CustomizeScreenshot" },
-                new[] { "MoveRotation", "FreeMove", "Zoom", "RestoreLocation", "Assembling", "ExpLineByGeoPro, ExpType=1, VectorType=2", "ExpStandardSphere, ExpType=2",
+                new[] { "FreeMove", "MoveRotation", "Zoom", "RestoreLocation", "Assembling", "ExpLineByGeoPro, ExpType=1, VectorType=2", "ExpStandardSphere, ExpType=2",
                     "ChangeCameraToFace", "SelectAllModels", "ReverseSelect", "Search, SearchCommandOpened=True", "ModelShowAll", "ReverseVisible", "ModelIsolate",
                     "Roam, WalkThroughOpened=True", "CustomizeScreenshot" },
                 new[] { null, null, null, null, null, "{'type':2}", "{'type':4}", null, null, null, null, null, null, null, null, null });

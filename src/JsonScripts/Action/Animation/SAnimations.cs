@@ -561,8 +561,8 @@ namespace MIROVIA.SView.JsonScript
             float fWinWidth = (float)sviewControl.ActualWidth;
             float fWinHeight = (float)sviewControl.ActualHeight;
 
-            float fMidPointX = FirstPickPoint.m_x + fWidth / 2.0f;
-            float fMidPointY = FirstPickPoint.m_y - fHeight / 2.0f;
+            float fMidPointX = (FirstPickPoint.m_x + SecondPickPoint.m_x) / 2.0f;
+            float fMidPointY = (FirstPickPoint.m_y + SecondPickPoint.m_y) / 2.0f;
 
             string strDesPath = "";
             int nPos = ImagePath.LastIndexOf("\\");

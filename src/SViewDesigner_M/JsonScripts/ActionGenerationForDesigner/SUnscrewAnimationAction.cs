@@ -39,7 +39,7 @@ namespace MIROVIA.SView.JsonScript
         public SUnscrewAnimationAction(SViewControl sviewControl) : base(sviewControl)
         {
             RefObject = 1;
-            Axis = 0;
+            Axis = 1;
             Offset = 100;
             Round = 1;
             Fadeout = true;
@@ -172,8 +172,8 @@ namespace MIROVIA.SView.JsonScript
                     switch (Axis)
                     {
                         case 0:
-                            axisVector.m_x = 0;
-                            axisVector.m_y = 1;
+                            axisVector.m_x = 1;
+                            axisVector.m_y = 0;
                             axisVector.m_z = 0;
                             break;
                         case 1:

@@ -48,6 +48,7 @@ namespace MIROVIA.SView.JsonScript
 
             if (_playEndCB != null)
                 animationCallBack.RemovePlayEndCB(_playEndCB);
+            _playEndCB = null;
         }
 
         private void AddPlayEvent()

@@ -16,7 +16,7 @@ namespace MIROVIA.SView.JsonScript
         public override bool ExecuteCommand()
         {
             SendBeforeEvent(this, CommandName);
-            int iResult = PluginManager.GetInstance().ExecuteCmd("MoveRotation");
+            int iResult = PluginManager.GetInstance().ExecuteCmd("FreeMove");
             SendAfterEvent(this, GetCommandInfo(iResult == 0));
             if (iResult != 0)
                 return false;
@@ -35,7 +35,7 @@ namespace MIROVIA.SView.JsonScript
         public override bool ExecuteCommand()
         {
             SendBeforeEvent(this, CommandName);
-            int iResult = PluginManager.GetInstance().ExecuteCmd("FreeMove");
+            int iResult = PluginManager.GetInstance().ExecuteCmd("MoveRotation");
             SendAfterEvent(this, GetCommandInfo(iResult == 0));
             if (iResult != 0)
                 return false;
