@@ -38,11 +38,11 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SCreateClipAction(sviewControl);
+            SCreateClipAction action = new SCreateClipAction(sviewControl);
 
             if (jsonObj["name"] != null)
             {
-                (action as SCreateClipAction).Name = (string)jsonObj["name"];
+                action.Name = (string)jsonObj["name"];
             }
 
             if (jsonObj["direction"] != null)
@@ -52,7 +52,7 @@ namespace MIROVIA.SView.JsonScript
                 dir.m_x = (float)dirArray[0];
                 dir.m_y = (float)dirArray[1];
                 dir.m_z = (float)dirArray[2];
-                (action as SCreateClipAction).Direction = dir;
+                action.Direction = dir;
             }
 
             if (jsonObj["position"] != null)
@@ -62,17 +62,17 @@ namespace MIROVIA.SView.JsonScript
                 pos.m_x = (float)posArray[0];
                 pos.m_y = (float)posArray[1];
                 pos.m_z = (float)posArray[2];
-                (action as SCreateClipAction).Position = pos;
+                action.Position = pos;
             }
 
             if (jsonObj["showClipPlane"] != null)
             {
-                (action as SCreateClipAction).ShowClipPlane = (bool)jsonObj["showClipPlane"];
+                action.ShowClipPlane = (bool)jsonObj["showClipPlane"];
             }
 
             if (jsonObj["showCutPlane"] != null)
             {
-                (action as SCreateClipAction).ShowCutPlane = (bool)jsonObj["showCutPlane"];
+                action.ShowCutPlane = (bool)jsonObj["showCutPlane"];
             }
 
             return action;
@@ -112,51 +112,51 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SCreateMultiClipAction(sviewControl);
+            SCreateMultiClipAction action = new SCreateMultiClipAction(sviewControl);
 
             if (jsonObj["directionX"] != null)
             {
-                (action as SCreateMultiClipAction).DirectionX = (int)jsonObj["directionX"];
+                action.DirectionX = (int)jsonObj["directionX"];
             }
 
             if (jsonObj["directionY"] != null)
             {
-                (action as SCreateMultiClipAction).DirectionY = (int)jsonObj["directionY"];
+                action.DirectionY = (int)jsonObj["directionY"];
             }
 
             if (jsonObj["directionZ"] != null)
             {
-                (action as SCreateMultiClipAction).DirectionZ = (int)jsonObj["directionZ"];
+                action.DirectionZ = (int)jsonObj["directionZ"];
             }
 
             if (jsonObj["positionX"] != null)
             {
-                (action as SCreateMultiClipAction).PositionX = (int)jsonObj["positionX"];
+                action.PositionX = (int)jsonObj["positionX"];
             }
 
             if (jsonObj["positionY"] != null)
             {
-                (action as SCreateMultiClipAction).PositionY = (int)jsonObj["positionY"];
+                action.PositionY = (int)jsonObj["positionY"];
             }
 
             if (jsonObj["positionZ"] != null)
             {
-                (action as SCreateMultiClipAction).PositionZ = (int)jsonObj["positionZ"];
+                action.PositionZ = (int)jsonObj["positionZ"];
             }
 
             if (jsonObj["showClipPlane"] != null)
             {
-                (action as SCreateMultiClipAction).ShowClipPlane = (bool)jsonObj["showClipPlane"];
+                action.ShowClipPlane = (bool)jsonObj["showClipPlane"];
             }
 
             if (jsonObj["showCutPlane"] != null)
             {
-                (action as SCreateMultiClipAction).ShowCutPlane = (bool)jsonObj["showCutPlane"];
+                action.ShowCutPlane = (bool)jsonObj["showCutPlane"];
             }
 
             if (jsonObj["reverseClip"] != null)
             {
-                (action as SCreateMultiClipAction).ReverseClip = (bool)jsonObj["reverseClip"];
+                action.ReverseClip = (bool)jsonObj["reverseClip"];
             }
 
             return action;
@@ -196,9 +196,7 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SCancelClipAction(sviewControl);
-
-            return action;
+            return new SCancelClipAction(sviewControl);
         }
     }
 
@@ -235,7 +233,7 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SRemoveClipAction(sviewControl);
+            SRemoveClipAction action = new SRemoveClipAction(sviewControl);
 
             if (jsonObj["ids"] != null)
             {
@@ -251,7 +249,7 @@ namespace MIROVIA.SView.JsonScript
                     ids.Add((int)obj);
                     obj = obj.Next;
                 }
-                (action as SRemoveClipAction).ClipIDList = ids;
+                action.ClipIDList = ids;
             }
 
             return action;

@@ -37,21 +37,21 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SSaveAction(sviewControl);
+            SSaveAction action = new SSaveAction(sviewControl);
 
             if (jsonObj["type"] != null)
             {
-                (action as SSaveAction).Type = (int)jsonObj["type"];
+                action.Type = (int)jsonObj["type"];
             }
 
             if (jsonObj["filePath"] != null)
             {
-                (action as SSaveAction).FilePath = (string)jsonObj["filePath"];
+                action.FilePath = (string)jsonObj["filePath"];
             }
 
             if (jsonObj["plcPath"] != null)
             {
-                (action as SSaveAction).ModelPath = (string)jsonObj["plcPath"];
+                action.ModelPath = (string)jsonObj["plcPath"];
             }
             return action;
         }
@@ -90,16 +90,16 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SExportAction(sviewControl);
+            SExportAction action = new SExportAction(sviewControl);
 
             if (jsonObj["type"] != null)
             {
-                (action as SExportAction).Type = (int)jsonObj["type"];
+                action.Type = (int)jsonObj["type"];
             }
 
             if (jsonObj["filePath"] != null)
             {
-                (action as SExportAction).FilePath = (string)jsonObj["filePath"];
+                action.FilePath = (string)jsonObj["filePath"];
             }
             return action;
         }
@@ -138,16 +138,16 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SImportAction(sviewControl);
+            SImportAction action = new SImportAction(sviewControl);
 
             if (jsonObj["type"] != null)
             {
-                (action as SImportAction).Type = (int)jsonObj["type"];
+                action.Type = (int)jsonObj["type"];
             }
 
             if (jsonObj["filePath"] != null)
             {
-                (action as SImportAction).FilePath = (string)jsonObj["filePath"];
+                action.FilePath = (string)jsonObj["filePath"];
             }
             return action;
         }

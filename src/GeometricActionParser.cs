@@ -205,7 +205,7 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SCreatePolylineAction(sviewControl);
+            SCreatePolylineAction action = new SCreatePolylineAction(sviewControl);
             SActionPolyline geoActionItem = new SActionPolyline();
 
             if (jsonObj["name"] != null)
@@ -255,7 +255,7 @@ namespace MIROVIA.SView.JsonScript
                 geoActionItem.Points = pointList;
             }
 
-            (action as SCreatePolylineAction).AddGeometryData(geoActionItem);
+            action.AddGeometryData(geoActionItem);
 
             return action;
         }
@@ -294,7 +294,7 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SCreateCurveAction(sviewControl);
+            SCreateCurveAction action = new SCreateCurveAction(sviewControl);
             SActionCurve geoActionItem = new SActionCurve();
 
             if (jsonObj["name"] != null)
@@ -344,7 +344,7 @@ namespace MIROVIA.SView.JsonScript
                 geoActionItem.Points = pointList;
             }
 
-            (action as SCreateCurveAction).AddGeometryData(geoActionItem);
+            action.AddGeometryData(geoActionItem);
 
             return action;
         }

@@ -136,10 +136,10 @@ namespace MIROVIA.SView.JsonScript
             if (null == jsonObj)
                 return null;
 
-            SAction action = new SRemoveHotspotAction(sviewControl);
+            SRemoveHotspotAction action = new SRemoveHotspotAction(sviewControl);
 
             if(null != jsonObj["id"])
-                (action as SRemoveHotspotAction).HotspotID = (int)jsonObj["id"];
+                action.HotspotID = (int)jsonObj["id"];
 
             return action;
         }
@@ -162,7 +162,7 @@ namespace MIROVIA.SView.JsonScript
             if (null == jsonObj)
                 return null;
 
-            SAction action = new SCreateHotspotAction(sviewControl);
+            SCreateHotspotAction action = new SCreateHotspotAction(sviewControl);
             MIROVIA.SViewDesigner.Frame.SActionHotspot actionHotspot = new MIROVIA.SViewDesigner.Frame.SActionHotspot();
             if (null != jsonObj["name"])
                 actionHotspot.Name = (string)jsonObj["name"];
@@ -189,9 +189,9 @@ namespace MIROVIA.SView.JsonScript
             {
                 Newtonsoft.Json.Linq.JArray json = (Newtonsoft.Json.Linq.JArray)jsonObj["position"];
                 Vector3 position = new Vector3();
-                position.m_x = (float)(float)json[0];
-                position.m_y = (float)(float)json[1];
-                position.m_z = (float)(float)json[2];
+                position.m_x = (float)json[0];
+                position.m_y = (float)json[1];
+                position.m_z = (float)json[2];
                 actionHotspot.Position = position;
             }
 
@@ -201,14 +201,14 @@ namespace MIROVIA.SView.JsonScript
                
                 for(int i = 0; i < json.Count; i++)
                 {
-                    actionHotspot.AddCameraElement((float)(float)json[i]);
+                    actionHotspot.AddCameraElement((float)json[i]);
                 }
             }
 
             if (null != jsonObj["cameraProjectionType"])
                 actionHotspot.CameraProjectType = (int)jsonObj["cameraProjectionType"];
 
-            (action as SCreateHotspotAction).AddHotspot(actionHotspot);
+            action.AddHotspot(actionHotspot);
 
             return action;
         }

@@ -44,9 +44,9 @@ namespace MIROVIA.SView.JsonScript
 
             try
             {
-                StreamReader strea = new StreamReader(filePath, System.Text.Encoding.UTF8);
-                string json = strea.ReadToEnd();
-                strea.Close();
+                StreamReader reader = new StreamReader(filePath, System.Text.Encoding.UTF8);
+                string json = reader.ReadToEnd();
+                reader.Close();
 
                 // 解析Json
                 JObject jsonObj = JObject.Parse(json);

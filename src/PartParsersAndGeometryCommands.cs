@@ -37,31 +37,31 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SMergePartAction(sviewControl);
+            SMergePartAction action = new SMergePartAction(sviewControl);
 
             if (jsonObj["plcPath"] != null)
             {
-                (action as SMergePartAction).ModelPath = (string)jsonObj["plcPath"];
+                action.ModelPath = (string)jsonObj["plcPath"];
             }
 
             if (jsonObj["name"] != null)
             {
-                (action as SMergePartAction).Name = (string)jsonObj["name"];
+                action.Name = (string)jsonObj["name"];
             }
 
             if (jsonObj["mergeBody"] != null)
             {
-                (action as SMergePartAction).MergeBody = (bool)jsonObj["mergeBody"];
+                action.MergeBody = (bool)jsonObj["mergeBody"];
             }
 
             if (jsonObj["mergeFace"] != null)
             {
-                (action as SMergePartAction).MergeFace = (bool)jsonObj["mergeFace"];
+                action.MergeFace = (bool)jsonObj["mergeFace"];
             }
 
             if (jsonObj["EliminateBorderLine"] != null)
             {
-                (action as SMergePartAction).EliminateBorderLine = (bool)jsonObj["EliminateBorderLine"];
+                action.EliminateBorderLine = (bool)jsonObj["EliminateBorderLine"];
             }
 
             return action;
@@ -101,11 +101,11 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SDecomposePartAction(sviewControl);
+            SDecomposePartAction action = new SDecomposePartAction(sviewControl);
 
             if (jsonObj["plcPath"] != null)
             {
-                (action as SDecomposePartAction).ModelPath = (string)jsonObj["plcPath"];
+                action.ModelPath = (string)jsonObj["plcPath"];
             }
 
             return action;

@@ -111,8 +111,6 @@ namespace MIROVIA.SView.JsonScript
             {
                 return false;
             }
-            bool bResult = true;
-
             PlayState = false;
 
             AddPlayEvent();
@@ -125,7 +123,7 @@ namespace MIROVIA.SView.JsonScript
 
             playAnimationTimer.Start();
 
-            return bResult;
+            return true;
         }
 
         protected void DeleteBehaviorAction(CLISBehaviorAction behaviorAction)

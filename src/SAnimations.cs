@@ -246,9 +246,7 @@ namespace MIROVIA.SView.JsonScript
                     sviewControl.GetUnDoRecorder().EditInstance(p_model);
                 }
 
-                float angle = 0.0f;
                 Vector3 v3Axis = new Vector3(0, 0, 0);
-                angle = Angle;
                 switch (Axis)
                 {
                     case 0:
@@ -268,7 +266,7 @@ namespace MIROVIA.SView.JsonScript
                     float rotAngle = 0;
                     Vector3 rotAxis = new Vector3(0, 0, 0);
                     Matrix3x4 insMatrix = new Matrix3x4();
-                    Quaternion q1 = new Quaternion(angle, v3Axis);
+                    Quaternion q1 = new Quaternion(Angle, v3Axis);
                     insMatrix = insMatrix.Multiply(new Matrix3x4(q1.RotationMatrix()));
                     GetAngleAxis(insMatrix, ref rotAngle, ref rotAxis);
                     rotAxis = matResult.ToMatrix3().Multiply(rotAxis);
@@ -282,7 +280,7 @@ namespace MIROVIA.SView.JsonScript
                     float rotAngle = 0;
                     Vector3 rotAxis = new Vector3(0, 0, 0);
                     Matrix3x4 insMatrix = new Matrix3x4();
-                    Quaternion q1 = new Quaternion(angle, v3Axis);
+                    Quaternion q1 = new Quaternion(Angle, v3Axis);
                     insMatrix = insMatrix.Multiply(new Matrix3x4(q1.RotationMatrix()));
                     GetAngleAxis(insMatrix, ref rotAngle, ref rotAxis);
                     Quaternion q = new Quaternion(rotAngle, rotAxis);

@@ -24,11 +24,11 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SColorAnimationAction(sviewControl);
+            SColorAnimationAction action = new SColorAnimationAction(sviewControl);
 
             if (jsonObj["plcPath"] != null)
             {
-                ((SColorAnimationAction)action).ModelPath = (String)jsonObj["plcPath"];
+                action.ModelPath = (String)jsonObj["plcPath"];
             }
             if (jsonObj["color"] != null)
             {
@@ -37,11 +37,11 @@ namespace MIROVIA.SView.JsonScript
                 ap.X = (int)color[0];
                 ap.Y = (int)color[1];
                 ap.Z = (int)color[2];
-                ((SColorAnimationAction)action).SetTargetColor(ap);
+                action.SetTargetColor(ap);
             }
             if (jsonObj["interval"] != null)
             {
-                ((SColorAnimationAction)action).Interval = (int)jsonObj["interval"];
+                action.Interval = (int)jsonObj["interval"];
             }
 
             return action;

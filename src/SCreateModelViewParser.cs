@@ -24,13 +24,13 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
             
-            SAction retAction = new SCreateModelViewAction(sviewControl);
+            SCreateModelViewAction retAction = new SCreateModelViewAction(sviewControl);
                
             //观察点名称和状态
             if (jsonObj["name"] != null)
-                ((SCreateModelViewAction)retAction).Name = (string)jsonObj["name"];
+                retAction.Name = (string)jsonObj["name"];
             if (jsonObj["status"] !=null)
-                ((SCreateModelViewAction)retAction).Status = (int)jsonObj["status"];
+                retAction.Status = (int)jsonObj["status"];
 
             return retAction;
         }

@@ -24,11 +24,11 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SEditAnnotationFillColorAction(sviewControl);
+            SEditAnnotationFillColorAction action = new SEditAnnotationFillColorAction(sviewControl);
 
             if (jsonObj["id"] != null)
             {
-                ((SEditAnnotationFillColorAction)action).ID = (int)jsonObj["id"];
+                action.ID = (int)jsonObj["id"];
             }
             if (jsonObj["fillColor"] != null)
             {
@@ -37,7 +37,7 @@ namespace MIROVIA.SView.JsonScript
                 color.m_r = (float)c[0];
                 color.m_g = (float)c[1];
                 color.m_b = (float)c[2];
-                ((SEditAnnotationFillColorAction)action).FillColor = color;
+                action.FillColor = color;
             }
 
             return action;

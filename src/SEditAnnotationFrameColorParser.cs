@@ -24,11 +24,11 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SEditAnnotationFrameColorAction(sviewControl);
+            SEditAnnotationFrameColorAction action = new SEditAnnotationFrameColorAction(sviewControl);
 
             if (jsonObj["id"] != null)
             {
-                ((SEditAnnotationFrameColorAction)action).ID = (int)jsonObj["id"];
+                action.ID = (int)jsonObj["id"];
             }
             if (jsonObj["frameColor"] != null)
             {
@@ -37,7 +37,7 @@ namespace MIROVIA.SView.JsonScript
                 color.m_r = (float)c[0];
                 color.m_g = (float)c[1];
                 color.m_b = (float)c[2];
-                ((SEditAnnotationFrameColorAction)action).FrameColor = color;
+                action.FrameColor = color;
             }
 
             return action;

@@ -23,15 +23,15 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SEditAnnotationTextAction(sviewControl);
+            SEditAnnotationTextAction action = new SEditAnnotationTextAction(sviewControl);
 
             if (jsonObj["id"] != null)
             {
-                ((SEditAnnotationTextAction)action).ID = (int)jsonObj["id"];
+                action.ID = (int)jsonObj["id"];
             }
             if (jsonObj["text"] != null)
             {
-                ((SEditAnnotationTextAction)action).Text = (string)jsonObj["text"];
+                action.Text = (string)jsonObj["text"];
             }
 
             return action;

@@ -50,8 +50,7 @@ namespace MIROVIA.SView.JsonScript
                 return false;
             }
 
-            string sPath;
-            sPath = "M3D|MAIN" + "|" + ModelPath;
+            string sPath = "M3D|MAIN|" + ModelPath;
 
             SModel model = sviewControl.GetModelByPath(sPath);
             if (model != null)

@@ -24,11 +24,11 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
             
-            SAction retAction = new SFocusModelAction(sviewControl);
+            SFocusModelAction retAction = new SFocusModelAction(sviewControl);
                
             //模型路径
             if (jsonObj["plcPath"] != null)
-                ((SFocusModelAction)retAction).ModelPath = (string)jsonObj["plcPath"];
+                retAction.ModelPath = (string)jsonObj["plcPath"];
 
             return retAction;
         }

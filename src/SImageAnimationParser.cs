@@ -24,10 +24,10 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SImageAnimationAction(sviewControl);
+            SImageAnimationAction action = new SImageAnimationAction(sviewControl);
             if (jsonObj["imageFilePath"] != null)
             {
-                ((SImageAnimationAction)action).ImagePath = (String)jsonObj["imageFilePath"];
+                action.ImagePath = (String)jsonObj["imageFilePath"];
             }
             if (jsonObj["firstPickPoint"] != null)
             {
@@ -36,7 +36,7 @@ namespace MIROVIA.SView.JsonScript
                 pickPoint.m_z = 0.0f;
                 pickPoint.m_x = (float)pick[0];
                 pickPoint.m_y = (float)pick[1];
-                ((SImageAnimationAction)action).SetFirstPickPoint(pickPoint);
+                action.SetFirstPickPoint(pickPoint);
             }
             if (jsonObj["secondPickPoint"] != null)
             {
@@ -45,7 +45,7 @@ namespace MIROVIA.SView.JsonScript
                 pickPoint.m_z = 0.0f;
                 pickPoint.m_x = (float)pick[0];
                 pickPoint.m_y = (float)pick[1];
-                ((SImageAnimationAction)action).SetSecondPickPoint(pickPoint);
+                action.SetSecondPickPoint(pickPoint);
             }
 
             return action;

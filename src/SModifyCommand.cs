@@ -114,7 +114,7 @@ namespace MIROVIA.SView.JsonScript
         public override bool ExecuteCommand()
         {
             SendBeforeEvent(this, CommandName);
-            System.Collections.Generic.Dictionary<string, object> paramDic = new Dictionary<string, object>();
+            Dictionary<string, object> paramDic = new Dictionary<string, object>();
             PluginManager pluginManager = PluginManager.GetInstance();
             int iResult = 0;
             if (Type == 0) // 0-PRLine

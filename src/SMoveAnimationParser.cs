@@ -24,26 +24,26 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SMoveAnimationAction(sviewControl);
+            SMoveAnimationAction action = new SMoveAnimationAction(sviewControl);
             if (jsonObj["plcPath"] != null)
             {
-                ((SMoveAnimationAction)action).ModelPath = (String)jsonObj["plcPath"];
+                action.ModelPath = (String)jsonObj["plcPath"];
             }
             if (jsonObj["referenceObject"] != null)
             {
-                ((SMoveAnimationAction)action).RefObject = (int)jsonObj["referenceObject"];
+                action.RefObject = (int)jsonObj["referenceObject"];
             }
             if (jsonObj["direction"] != null)
             {
-                ((SMoveAnimationAction)action).Axis = (int)jsonObj["direction"];
+                action.Axis = (int)jsonObj["direction"];
             }
             if (jsonObj["offset"] != null)
             {
-                ((SMoveAnimationAction)action).Offset = (float)(float)jsonObj["offset"];
+                action.Offset = (float)jsonObj["offset"];
             }
             if (jsonObj["interval"] != null)
             {
-                ((SMoveAnimationAction)action).Interval = (int)jsonObj["interval"];
+                action.Interval = (int)jsonObj["interval"];
             }
 
             return action;

@@ -53,9 +53,7 @@ namespace MIROVIA.SView.JsonScript
                 return false;
             }
 
-            string modelPath;
-
-            modelPath = this.sviewControl.PickShape(this.Position.m_x, this.Position.m_y, this.Type);
+            string modelPath = this.sviewControl.PickShape(this.Position.m_x, this.Position.m_y, this.Type);
 
             if (!modelPath.Equals(""))
             {

@@ -23,11 +23,11 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SPlayAction(sviewControl);
+            SPlayAction action = new SPlayAction(sviewControl);
 
             if (jsonObj["type"] != null)
             {
-                ((SPlayAction)action).PlayMode = (int)jsonObj["type"];
+                action.PlayMode = (int)jsonObj["type"];
             }
 
             return action;
@@ -53,8 +53,7 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SPauseAction(sviewControl);
-            return action;
+            return new SPauseAction(sviewControl);
         }
     }
 
@@ -77,8 +76,7 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SStopAction(sviewControl);
-            return action;
+            return new SStopAction(sviewControl);
         }
     }
 
@@ -101,8 +99,7 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SContinueAction(sviewControl);
-            return action;
+            return new SContinueAction(sviewControl);
         }
     }
 
@@ -125,11 +122,11 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SSetAnimationUseCameraAction(sviewControl);
+            SSetAnimationUseCameraAction action = new SSetAnimationUseCameraAction(sviewControl);
 
             if (jsonObj["value"] != null)
             {
-                ((SSetAnimationUseCameraAction)action).UseCamera = (Boolean)jsonObj["value"];
+                action.UseCamera = (Boolean)jsonObj["value"];
             }
 
             return action;
@@ -155,11 +152,11 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SSetAnimationLoopAction(sviewControl);
+            SSetAnimationLoopAction action = new SSetAnimationLoopAction(sviewControl);
 
             if (jsonObj["value"] != null)
             {
-                ((SSetAnimationLoopAction)action).Loop = (Boolean)jsonObj["value"];
+                action.Loop = (Boolean)jsonObj["value"];
             }
 
             return action;
@@ -185,11 +182,11 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SSetAnimationUseClipAction(sviewControl);
+            SSetAnimationUseClipAction action = new SSetAnimationUseClipAction(sviewControl);
 
             if (jsonObj["value"] != null)
             {
-                ((SSetAnimationUseClipAction)action).UseClip = (Boolean)jsonObj["value"];
+                action.UseClip = (Boolean)jsonObj["value"];
             }
 
             return action;
@@ -215,11 +212,11 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SSetAnimationUseImageAction(sviewControl);
+            SSetAnimationUseImageAction action = new SSetAnimationUseImageAction(sviewControl);
 
             if (jsonObj["value"] != null)
             {
-                ((SSetAnimationUseImageAction)action).UseImage = (Boolean)jsonObj["value"];
+                action.UseImage = (Boolean)jsonObj["value"];
             }
 
             return action;
@@ -245,11 +242,11 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SSetAnimationUseColorAction(sviewControl);
+            SSetAnimationUseColorAction action = new SSetAnimationUseColorAction(sviewControl);
 
             if (jsonObj["value"] != null)
             {
-                ((SSetAnimationUseColorAction)action).UseColor = (Boolean)jsonObj["value"];
+                action.UseColor = (Boolean)jsonObj["value"];
             }
 
             return action;
@@ -275,11 +272,11 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SSetAnimationUseVisibilityAction(sviewControl);
+            SSetAnimationUseVisibilityAction action = new SSetAnimationUseVisibilityAction(sviewControl);
 
             if (jsonObj["value"] != null)
             {
-                ((SSetAnimationUseVisibilityAction)action).UseVisibility = (Boolean)jsonObj["value"];
+                action.UseVisibility = (Boolean)jsonObj["value"];
             }
 
             return action;
@@ -305,11 +302,11 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SSetAnimationUsePositionAction(sviewControl);
+            SSetAnimationUsePositionAction action = new SSetAnimationUsePositionAction(sviewControl);
 
             if (jsonObj["value"] != null)
             {
-                ((SSetAnimationUsePositionAction)action).UsePosition = (Boolean)jsonObj["value"];
+                action.UsePosition = (Boolean)jsonObj["value"];
             }
 
             return action;
@@ -335,11 +332,11 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SSetAnimationSpeedAction(sviewControl);
+            SSetAnimationSpeedAction action = new SSetAnimationSpeedAction(sviewControl);
 
             if (jsonObj["value"] != null)
             {
-                ((SSetAnimationSpeedAction)action).Speed = (int)jsonObj["value"];
+                action.Speed = (int)jsonObj["value"];
             }
 
             return action;

@@ -23,11 +23,11 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SRemoveAnnotationAction(sviewControl);
+            SRemoveAnnotationAction action = new SRemoveAnnotationAction(sviewControl);
 
             if (jsonObj["id"] != null)
             {
-                ((SRemoveAnnotationAction)action).ID = (int)jsonObj["id"];
+                action.ID = (int)jsonObj["id"];
             }
 
             return action;

@@ -24,11 +24,11 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction retAction = new SRemoveMeasureAction(sviewControl);
+            SRemoveMeasureAction retAction = new SRemoveMeasureAction(sviewControl);
 
             //测量的ID
             if (jsonObj["id"] != null)
-                ((SRemoveMeasureAction)retAction).MeasureID = (int)jsonObj["id"];            
+                retAction.MeasureID = (int)jsonObj["id"];            
  
             return retAction;
         }

@@ -24,11 +24,11 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
             
-            SAction retAction = new SRemoveModelViewAction(sviewControl);
+            SRemoveModelViewAction retAction = new SRemoveModelViewAction(sviewControl);
                
             //观察点ID
             if (jsonObj["id"] != null)
-                ((SRemoveModelViewAction)retAction).ModelViewID = (int)jsonObj["id"];
+                retAction.ModelViewID = (int)jsonObj["id"];
 
             return retAction;
         }

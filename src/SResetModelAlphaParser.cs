@@ -24,11 +24,11 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
             
-            SAction retAction = new SResetModelAlphaAction(sviewControl);
+            SResetModelAlphaAction retAction = new SResetModelAlphaAction(sviewControl);
                
             //模型路径
             if (jsonObj["plcPath"] != null)
-                ((SResetModelAlphaAction)retAction).ModelPath = (string)jsonObj["plcPath"];
+                retAction.ModelPath = (string)jsonObj["plcPath"];
 
             return retAction;
         }

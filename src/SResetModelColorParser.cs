@@ -24,11 +24,11 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
             
-            SAction retAction = new SResetModelColorAction(sviewControl);
+            SResetModelColorAction retAction = new SResetModelColorAction(sviewControl);
                
             //模型路径
             if (jsonObj["plcPath"] != null)
-                ((SResetModelColorAction)retAction).ModelPath = (string)jsonObj["plcPath"];
+                retAction.ModelPath = (string)jsonObj["plcPath"];
 
             return retAction;
         }

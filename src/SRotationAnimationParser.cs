@@ -24,26 +24,26 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SRotationAnimationAction(sviewControl);
+            SRotationAnimationAction action = new SRotationAnimationAction(sviewControl);
             if (jsonObj["plcPath"] != null)
             {
-                ((SRotationAnimationAction)action).ModelPath = (String)jsonObj["plcPath"];
+                action.ModelPath = (String)jsonObj["plcPath"];
             }
             if (jsonObj["referenceObject"] != null)
             {
-                ((SRotationAnimationAction)action).RefObject = (int)jsonObj["referenceObject"];
+                action.RefObject = (int)jsonObj["referenceObject"];
             }
             if (jsonObj["direction"] != null)
             {
-                ((SRotationAnimationAction)action).Axis = (int)jsonObj["direction"];
+                action.Axis = (int)jsonObj["direction"];
             }
             if (jsonObj["angle"] != null)
             {
-                ((SRotationAnimationAction)action).Angle = (float)(float)jsonObj["angle"];
+                action.Angle = (float)jsonObj["angle"];
             }
             if (jsonObj["interval"] != null)
             {
-                ((SRotationAnimationAction)action).Interval = (int)jsonObj["interval"];
+                action.Interval = (int)jsonObj["interval"];
             }
 
             return action;

@@ -71,12 +71,12 @@ namespace MIROVIA.SView.JsonScript
  
         public SScriptManager()
         {
-            strSViewScript = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "jsonscript", "sviewscript.txt");;
+            strSViewScript = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "jsonscript", "sviewscript.txt");
         }
 
         public SScriptManager(SViewControl sviewControl, string jsonStr)
         {
-            strSViewScript = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "jsonscript", "sviewscript.txt");;
+            strSViewScript = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "jsonscript", "sviewscript.txt");
             this.sviewControl = sviewControl;
             this._jsonStr = jsonStr;
             scriptReader = new JsonScriptReader();
@@ -190,8 +190,7 @@ namespace MIROVIA.SView.JsonScript
                     LogHelper.WriteActionLog("ActionFromJson error:action  parser instantiated failure");
                     return retAction;
                 }
-                SActionParser parser = null;
-                parser = Activator.CreateInstance(controlType) as SActionParser;
+                SActionParser parser = Activator.CreateInstance(controlType) as SActionParser;
                 
                 if (parser != null)
                 {
@@ -338,8 +337,7 @@ namespace MIROVIA.SView.JsonScript
                     return retCommand;
                 }
 
-                SCommandParser parser = null;
-                parser = Activator.CreateInstance(controlType) as SCommandParser;
+                SCommandParser parser = Activator.CreateInstance(controlType) as SCommandParser;
 
                 if (parser != null)
                 {
@@ -543,7 +541,7 @@ namespace MIROVIA.SView.JsonScript
             if (obj != null)
                 RemoveEvent((SAction)obj);
             
-            SAction action = GetNextAction(); ;
+            SAction action = GetNextAction();
             if (action != null)
             {
                 LogHelper.WriteActionLog("ExecuteAction begin");

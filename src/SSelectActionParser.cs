@@ -67,8 +67,7 @@ namespace MIROVIA.SView.JsonScript
                 string temp = "";
                 for (JToken item = ids.First; item != null; item = item.Next)
                 {
-                    string stemp = (string)item;
-                    temp += stemp;
+                    temp += (string)item;
                     temp += ";";
                 }
                 if(temp != "" && temp.LastIndexOf(';') == (temp.Length - 1))

@@ -24,13 +24,13 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
             
-            SAction retAction = new SSetModelAlphaAction(sviewControl);
+            SSetModelAlphaAction retAction = new SSetModelAlphaAction(sviewControl);
                
             //模型路径和透明度
             if (jsonObj["plcPath"] != null)
-                ((SSetModelAlphaAction)retAction).ModelPath = (string)jsonObj["plcPath"];
+                retAction.ModelPath = (string)jsonObj["plcPath"];
             if (jsonObj["alpha"] != null)
-                ((SSetModelAlphaAction)retAction).Alpha = (float)jsonObj["alpha"];
+                retAction.Alpha = (float)jsonObj["alpha"];
 
             return retAction;
         }

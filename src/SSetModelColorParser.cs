@@ -24,11 +24,11 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
             
-            SAction retAction = new SSetModelColorAction(sviewControl);
+            SSetModelColorAction retAction = new SSetModelColorAction(sviewControl);
                
             //模型路径
             if (jsonObj["plcPath"] != null)
-                ((SSetModelColorAction)retAction).ModelPath = (string)jsonObj["plcPath"];
+                retAction.ModelPath = (string)jsonObj["plcPath"];
             if(jsonObj["color"]!=null)
             {
                 JArray jsonArray = (JArray)jsonObj["color"];
@@ -38,7 +38,7 @@ namespace MIROVIA.SView.JsonScript
                 color.m_b = (float)jsonArray[2];
                 color.m_a = (float)jsonArray[3];
 
-                ((SSetModelColorAction)retAction).Color = color;
+                retAction.Color = color;
             }
             return retAction;
         }

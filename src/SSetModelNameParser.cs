@@ -24,13 +24,13 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
             
-            SAction retAction = new SSetModelNameAction(sviewControl);
+            SSetModelNameAction retAction = new SSetModelNameAction(sviewControl);
                
             //模型路径和名称
             if (jsonObj["plcPath"] != null)
-                ((SSetModelNameAction)retAction).ModelPath = (string)jsonObj["plcPath"];
+                retAction.ModelPath = (string)jsonObj["plcPath"];
             if (jsonObj["name"] != null)
-                ((SSetModelNameAction)retAction).Name = (string)jsonObj["name"];
+                retAction.Name = (string)jsonObj["name"];
 
 
             return retAction;

@@ -24,13 +24,13 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
             
-            SAction retAction = new SSetModelVisibleAction(sviewControl);
+            SSetModelVisibleAction retAction = new SSetModelVisibleAction(sviewControl);
                
             //模型路径和可见性
             if (jsonObj["plcPath"] != null)
-                ((SSetModelVisibleAction)retAction).ModelPath = (string)jsonObj["plcPath"];
+                retAction.ModelPath = (string)jsonObj["plcPath"];
             if (jsonObj["visible"] != null)
-                ((SSetModelVisibleAction)retAction).Visible = (bool)jsonObj["visible"];
+                retAction.Visible = (bool)jsonObj["visible"];
 
 
             return retAction;

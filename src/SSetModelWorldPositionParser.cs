@@ -24,11 +24,11 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
             
-            SAction retAction = new SSetModelWorldPositionAction(sviewControl);
+            SSetModelWorldPositionAction retAction = new SSetModelWorldPositionAction(sviewControl);
                
             //模型路径
             if (jsonObj["plcPath"] != null)
-                ((SSetModelWorldPositionAction)retAction).ModelPath = (string)jsonObj["plcPath"];
+                retAction.ModelPath = (string)jsonObj["plcPath"];
             if(jsonObj["position"]!=null)
             {
                 JArray jsonArray = (JArray)jsonObj["position"];
@@ -37,7 +37,7 @@ namespace MIROVIA.SView.JsonScript
                 position.m_y = (float)jsonArray[1];
                 position.m_z = (float)jsonArray[2];
 
-                ((SSetModelWorldPositionAction)retAction).Position = position;
+                retAction.Position = position;
             }
 
             return retAction;

@@ -24,10 +24,10 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
             
-            SAction retAction = new SSetMultiSelectAction(sviewControl);
+            SSetMultiSelectAction retAction = new SSetMultiSelectAction(sviewControl);
 
             if (jsonObj["value"] != null)
-                ((SSetMultiSelectAction)retAction).MultiSelect = (bool)jsonObj["value"];
+                retAction.MultiSelect = (bool)jsonObj["value"];
 
 
             return retAction;

@@ -24,10 +24,10 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
             
-            SAction retAction = new SSetShowFPSAction(sviewControl);
+            SSetShowFPSAction retAction = new SSetShowFPSAction(sviewControl);
 
             if (jsonObj["value"] != null)
-                ((SSetShowFPSAction)retAction).ShowFPS = (bool)jsonObj["value"];
+                retAction.ShowFPS = (bool)jsonObj["value"];
 
 
             return retAction;

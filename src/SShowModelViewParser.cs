@@ -24,11 +24,11 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
             
-            SAction retAction = new SShowModelViewAction(sviewControl);
+            SShowModelViewAction retAction = new SShowModelViewAction(sviewControl);
                
             //观察点ID
             if (jsonObj["modelViewID"] != null)
-                ((SShowModelViewAction)retAction).ModelViewID = (int)jsonObj["modelViewID"];
+                retAction.ModelViewID = (int)jsonObj["modelViewID"];
 
             return retAction;
         }

@@ -24,11 +24,11 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new STwinkleAnimationAction(sviewControl);
+            STwinkleAnimationAction action = new STwinkleAnimationAction(sviewControl);
 
             if (jsonObj["plcPath"] != null)
             {
-                ((STwinkleAnimationAction)action).ModelPath = (String)jsonObj["plcPath"];
+                action.ModelPath = (String)jsonObj["plcPath"];
             }
             if (jsonObj["color"] != null)
             {
@@ -37,15 +37,15 @@ namespace MIROVIA.SView.JsonScript
                 ap.X = (int)color[0];
                 ap.Y = (int)color[1];
                 ap.Z = (int)color[2];
-                ((STwinkleAnimationAction)action).SetTargetColor(ap);
+                action.SetTargetColor(ap);
             }
             if (jsonObj["interval"] != null)
             {
-                ((STwinkleAnimationAction)action).Interval = (int)jsonObj["interval"];
+                action.Interval = (int)jsonObj["interval"];
             }
             if (jsonObj["count"] != null)
             {
-                ((STwinkleAnimationAction)action).Count = (int)jsonObj["count"];
+                action.Count = (int)jsonObj["count"];
             }
             return action;
         }

@@ -62,7 +62,7 @@ namespace MIROVIA.SView.JsonScript
                 sviewControl.GetUnDoRecorder().BeginRecord(MIROVIA.SView.Base.Utils.ControlResource.FindString("Undo_Unscrew"));
             }
 
-            int modelNum = (int)(System.Math.Abs(Round)) * 3 + 1;
+            int modelNum = System.Math.Abs(Round) * 3 + 1;
             int FramePerRound = newBehaviorAction.GetTicksPerSecond() * Interval / (modelNum - 1);
 
             if (FramePerRound < 5) FramePerRound = 5;
@@ -82,8 +82,7 @@ namespace MIROVIA.SView.JsonScript
             {
                 string insName = bottleInstance.GetName();
 
-                Vector3 insCenter = new Vector3(0, 0, 0);             
-                insCenter = bottleInstance.GetTotalBoundingBox().Center();
+                Vector3 insCenter = bottleInstance.GetTotalBoundingBox().Center();
 
                 CLIAniPoint localPos = new CLIAniPoint();
                 CLIAniQuat localRot = new CLIAniQuat();
@@ -91,7 +90,7 @@ namespace MIROVIA.SView.JsonScript
 
                 string modelPath = sviewControl.AnimationAPI.ConvertPlcPathToSAPlcPath(bottleInstance.GetPath(),
                     16,
-                   (CLITargetObjectType)CLITargetObjectType.INSTANCE);
+                   CLITargetObjectType.INSTANCE);
                 Matrix3x4 mat = bottleInstance.GetPlcMatrix();
                 if (mat != null)
                 {
@@ -158,8 +157,7 @@ namespace MIROVIA.SView.JsonScript
                         }
                     }
                     
-                    Vector3 modelCenter = new Vector3(0, 0, 0);             
-                    modelCenter = ins.GetWorldBoudingBox().Center();
+                    Vector3 modelCenter = ins.GetWorldBoudingBox().Center();
 
                     Matrix3x4 insMatrix = new Matrix3x4(Matrix3x4.IDENTITY);
                     Matrix3x4 worldMatrix = ins.GetWorldTransform();

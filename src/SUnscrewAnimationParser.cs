@@ -24,34 +24,34 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SUnscrewAnimationAction(sviewControl);
+            SUnscrewAnimationAction action = new SUnscrewAnimationAction(sviewControl);
             if (jsonObj["plcPath"] != null)
             {
-                ((SUnscrewAnimationAction)action).ModelPath = (String)jsonObj["plcPath"];
+                action.ModelPath = (String)jsonObj["plcPath"];
             }
             if (jsonObj["referenceObject"] != null)
             {
-                ((SUnscrewAnimationAction)action).RefObject = (int)jsonObj["referenceObject"];
+                action.RefObject = (int)jsonObj["referenceObject"];
             }
             if (jsonObj["direction"] != null)
             {
-                ((SUnscrewAnimationAction)action).Axis = (int)jsonObj["direction"];
+                action.Axis = (int)jsonObj["direction"];
             }
             if (jsonObj["offset"] != null)
             {
-                ((SUnscrewAnimationAction)action).Offset = (float)(float)jsonObj["offset"];
+                action.Offset = (float)jsonObj["offset"];
             }
             if (jsonObj["round"] != null)
             {
-                ((SUnscrewAnimationAction)action).Round = (int)jsonObj["round"];
+                action.Round = (int)jsonObj["round"];
             }
             if (jsonObj["fadeout"] != null)
             {
-                ((SUnscrewAnimationAction)action).Fadeout = (bool)jsonObj["fadeout"];
+                action.Fadeout = (bool)jsonObj["fadeout"];
             }
             if (jsonObj["interval"] != null)
             {
-                ((SUnscrewAnimationAction)action).Interval = (int)jsonObj["interval"];
+                action.Interval = (int)jsonObj["interval"];
             }
 
             return action;

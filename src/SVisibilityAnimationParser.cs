@@ -24,27 +24,27 @@ namespace MIROVIA.SView.JsonScript
                 return null;
             }
 
-            SAction action = new SVisibilityAnimationAction(sviewControl);
+            SVisibilityAnimationAction action = new SVisibilityAnimationAction(sviewControl);
 
             if (jsonObj["plcPath"] != null)
             {
-                ((SVisibilityAnimationAction)action).ModelPath = (String)jsonObj["plcPath"];
+                action.ModelPath = (String)jsonObj["plcPath"];
             }
             if (jsonObj["measureIDs"] != null)
             {
-                ((SVisibilityAnimationAction)action).MeasureIDs = (String)jsonObj["measureIDs"];
+                action.MeasureIDs = (String)jsonObj["measureIDs"];
             }
             if (jsonObj["annotationIDs"] != null)
             {
-                ((SVisibilityAnimationAction)action).AnnotationIDs = (String)jsonObj["annotationIDs"];
+                action.AnnotationIDs = (String)jsonObj["annotationIDs"];
             }
             if (jsonObj["visible"] != null)
             {
-                ((SVisibilityAnimationAction)action).Visible = (bool)jsonObj["visible"];
+                action.Visible = (bool)jsonObj["visible"];
             }
             if (jsonObj["interval"] != null)
             {
-                ((SVisibilityAnimationAction)action).Interval = (int)jsonObj["interval"];
+                action.Interval = (int)jsonObj["interval"];
             }
 
             return action;

@@ -24,9 +24,9 @@ namespace MIROVIA.SView.JsonScript
             if (jsonObj == null)
                 return null;
 
-            SAction saction = new SSetPerspectiveViewTypeAction(sviewControl);
+            SSetPerspectiveViewTypeAction saction = new SSetPerspectiveViewTypeAction(sviewControl);
             if (jsonObj["value"] != null)
-                ((SSetPerspectiveViewTypeAction)saction).ViewType = (int)jsonObj["value"];
+                saction.ViewType = (int)jsonObj["value"];
 
             return saction;
         }
@@ -97,14 +97,14 @@ namespace MIROVIA.SView.JsonScript
             if (jsonObj == null)
                 return null;
 
-            SAction saction = new SScreenToWorldPointAction(sviewControl);
+            SScreenToWorldPointAction saction = new SScreenToWorldPointAction(sviewControl);
             if (jsonObj["coordinate"] != null)
             {
                 JArray screenPoint = (JArray)jsonObj["coordinate"];
                 Vector2 screen = new Vector2();
-                screen.m_x = (float)(float)screenPoint[0];
-                screen.m_y = (float)(float)screenPoint[1];
-                ((SScreenToWorldPointAction)saction).ScreenPoint = screen;
+                screen.m_x = (float)screenPoint[0];
+                screen.m_y = (float)screenPoint[1];
+                saction.ScreenPoint = screen;
             }
 
             return saction;
