@@ -47,32 +47,32 @@ namespace MIROVIA.SView.JsonScript
 
         protected void AddPlayEvent()
         {
-            CCLIAnimationCallBack pSACallBackHelp = this.sviewControl.GetAnimationManager().GetCLIAnimationCallBack();
-            if (pSACallBackHelp == null)
+            CCLIAnimationCallBack animationCallBack = this.sviewControl.GetAnimationManager().GetCLIAnimationCallBack();
+            if (animationCallBack == null)
             {
                 return;
             }
             if (_playEndCB == null)
             {
                 _playEndCB = new CLIPlayEndCB(AnimationPlayEnd);
-                pSACallBackHelp.AddPlayEndCB(_playEndCB);
+                animationCallBack.AddPlayEndCB(_playEndCB);
             }
         }
 
         protected void RemovePlayEvent()
         {
-            CCLIAnimationCallBack pSACallBackHelp = this.sviewControl.GetAnimationManager().GetCLIAnimationCallBack();
-            if (pSACallBackHelp == null)
+            CCLIAnimationCallBack animationCallBack = this.sviewControl.GetAnimationManager().GetCLIAnimationCallBack();
+            if (animationCallBack == null)
             {
                 return;
             }
             if (_playBeginCB != null)
             {
-                pSACallBackHelp.RemovePlayBeginCB(_playBeginCB);
+                animationCallBack.RemovePlayBeginCB(_playBeginCB);
             }
             if (_playEndCB != null)
             {
-                pSACallBackHelp.RemovePlayEndCB(_playEndCB);
+                animationCallBack.RemovePlayEndCB(_playEndCB);
             }
         }
 

@@ -64,13 +64,13 @@ namespace MIROVIA.SView.JsonScript
                 string strModelPath = sviewControl.AnimationAPI.ConvertPlcPathToSAPlcPath(p_model.GetPath(), 16, AnimationDesignerCLI.CLITargetObjectType.CLI_SAT_Direct);
                 ppModelPath.Add(strModelPath);
                 ppInstanceName.Add(p_model.GetName());
-                Matrix3x4 matTemp = p_model.GetPlcMatrix();
-                Vector3 trans = matTemp.Translation();
+                Matrix3x4 plcMatrix = p_model.GetPlcMatrix();
+                Vector3 trans = plcMatrix.Translation();
                 p_pos.X = trans.m_x;
                 p_pos.Y = trans.m_y;
                 p_pos.Z = trans.m_z;
                 p_posEnd.Add(p_pos);
-                Quaternion rot = matTemp.Rotation();
+                Quaternion rot = plcMatrix.Rotation();
                 p_rot.X = rot.m_x;
                 p_rot.Y = rot.m_y;
                 p_rot.Z = rot.m_z;
@@ -223,13 +223,13 @@ namespace MIROVIA.SView.JsonScript
                 string strModelPath = sviewControl.AnimationAPI.ConvertPlcPathToSAPlcPath(p_model.GetPath(), 16, AnimationDesignerCLI.CLITargetObjectType.CLI_SAT_Direct);
                 ppModelPath.Add(strModelPath);
                 ppInstanceName.Add(p_model.GetName());
-                Matrix3x4 matTemp = p_model.GetPlcMatrix();
-                Vector3 trans = matTemp.Translation();
+                Matrix3x4 plcMatrix = p_model.GetPlcMatrix();
+                Vector3 trans = plcMatrix.Translation();
                 p_pos.X = trans.m_x;
                 p_pos.Y = trans.m_y;
                 p_pos.Z = trans.m_z;
                 p_posEnd.Add(p_pos);
-                Quaternion rot = matTemp.Rotation();
+                Quaternion rot = plcMatrix.Rotation();
                 p_rot.X = rot.m_x;
                 p_rot.Y = rot.m_y;
                 p_rot.Z = rot.m_z;
@@ -321,7 +321,7 @@ namespace MIROVIA.SView.JsonScript
 
         private Matrix3x4 Rotation(Matrix3x4 insMatrix, Quaternion rot, Vector3 rotCenter)
         {
-            Matrix3x4 invCameraMatrix = insMatrix.Inverse();
+            Matrix3x4 parentMatrixInv = insMatrix.Inverse();
             Matrix3x4 matTrans = new Matrix3x4();
             Matrix3x4 matRot = new Matrix3x4();
             // 计算旋转矩阵
@@ -329,16 +329,16 @@ namespace MIROVIA.SView.JsonScript
             SWIGTYPE_p_float rotRad = M3D.new_floatp();
             M3D.floatp_assign(rotRad, 1.0f);
             rot.GetValue(rotAxis, rotRad);
-            float tmpAngle = M3D.floatp_value(rotRad);
+            float fAngle = M3D.floatp_value(rotRad);
             M3D.delete_floatp(rotRad);
 
-            rotAxis = invCameraMatrix.ToMatrix3().Multiply(rotAxis);
-            Quaternion rot2 = new Quaternion(tmpAngle, rotAxis);
+            rotAxis = parentMatrixInv.ToMatrix3().Multiply(rotAxis);
+            Quaternion rot2 = new Quaternion(fAngle, rotAxis);
             matRot.SetRotation(rot2.RotationMatrix());
 
             // 转换到实体坐标系
-            Vector4 tmp2 = new Vector4(rotCenter.m_x, rotCenter.m_y, rotCenter.m_z, 1.0f);
-            rotCenter = invCameraMatrix.Multiply(tmp2);
+            Vector4 homogeneousCenter = new Vector4(rotCenter.m_x, rotCenter.m_y, rotCenter.m_z, 1.0f);
+            rotCenter = parentMatrixInv.Multiply(homogeneousCenter);
             matTrans.SetTranslation(rotCenter);
 
             insMatrix = insMatrix.Multiply(matTrans);

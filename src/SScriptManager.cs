@@ -184,13 +184,13 @@ namespace MIROVIA.SView.JsonScript
                 }
                 LogHelper.WriteActionLog("ActionFromJson error:load action  parser success");
                 
-                Type controlType = _assemblyObject.GetType(actionParser);
-                if (controlType == null)
+                Type parserType = _assemblyObject.GetType(actionParser);
+                if (parserType == null)
                 {
                     LogHelper.WriteActionLog("ActionFromJson error:action  parser instantiated failure");
                     return retAction;
                 }
-                SActionParser parser = Activator.CreateInstance(controlType) as SActionParser;
+                SActionParser parser = Activator.CreateInstance(parserType) as SActionParser;
                 
                 if (parser != null)
                 {
@@ -330,14 +330,14 @@ namespace MIROVIA.SView.JsonScript
                 }
                 LogHelper.WriteActionLog("CommandFromJson error:load command  parser success");
                 
-                Type controlType = _assemblyObject.GetType(commandParser);
-                if (controlType == null)
+                Type parserType = _assemblyObject.GetType(commandParser);
+                if (parserType == null)
                 {
                     LogHelper.WriteActionLog("CommandFromJson error:command  parser instantiated failure");
                     return retCommand;
                 }
 
-                SCommandParser parser = Activator.CreateInstance(controlType) as SCommandParser;
+                SCommandParser parser = Activator.CreateInstance(parserType) as SCommandParser;
 
                 if (parser != null)
                 {

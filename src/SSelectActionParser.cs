@@ -64,17 +64,17 @@ namespace MIROVIA.SView.JsonScript
             if (jsonObj["ids"] != null)
             {
                 JArray ids = (JArray)jsonObj["ids"];
-                string temp = "";
+                string shapeIDs = "";
                 for (JToken item = ids.First; item != null; item = item.Next)
                 {
-                    temp += (string)item;
-                    temp += ";";
+                    shapeIDs += (string)item;
+                    shapeIDs += ";";
                 }
-                if(temp != "" && temp.LastIndexOf(';') == (temp.Length - 1))
+                if(shapeIDs != "" && shapeIDs.LastIndexOf(';') == (shapeIDs.Length - 1))
                 {
-                    temp = temp.Substring(0, temp.Length - 1);
+                    shapeIDs = shapeIDs.Substring(0, shapeIDs.Length - 1);
                 }
-                action.ShapeIDs = temp;
+                action.ShapeIDs = shapeIDs;
             }           
 
             return action;

@@ -72,26 +72,26 @@ namespace MIROVIA.SView.JsonScript
             bool orgRecStatus = sviewControl.AnimationAPI.GetRecStatus();
             sviewControl.AnimationAPI.SetRecStatus(true);
 
-            ArrayList downlodPathList = new ArrayList();
+            ArrayList modelPathList = new ArrayList();
             ArrayList insNameList = new ArrayList();
             ArrayList matPosList = new ArrayList();
             ArrayList matRotList = new ArrayList();
-            ArrayList matLocalPosList = new ArrayList();
+            ArrayList worldCenterList = new ArrayList();
          
-            foreach (SModel bottleInstance in modelList)
+            foreach (SModel ins in modelList)
             {
-                string insName = bottleInstance.GetName();
+                string insName = ins.GetName();
 
-                Vector3 insCenter = bottleInstance.GetTotalBoundingBox().Center();
+                Vector3 insCenter = ins.GetTotalBoundingBox().Center();
 
                 CLIAniPoint localPos = new CLIAniPoint();
                 CLIAniQuat localRot = new CLIAniQuat();
                 CLIAniPoint worldPos = new CLIAniPoint();
 
-                string modelPath = sviewControl.AnimationAPI.ConvertPlcPathToSAPlcPath(bottleInstance.GetPath(),
+                string modelPath = sviewControl.AnimationAPI.ConvertPlcPathToSAPlcPath(ins.GetPath(),
                     16,
                    CLITargetObjectType.INSTANCE);
-                Matrix3x4 mat = bottleInstance.GetPlcMatrix();
+                Matrix3x4 mat = ins.GetPlcMatrix();
                 if (mat != null)
                 {
                     Vector3 trans = mat.Translation();
@@ -111,22 +111,22 @@ namespace MIROVIA.SView.JsonScript
                     worldPos.Y = insCenter.m_y;
                     worldPos.Z = insCenter.m_z;
 
-                    downlodPathList.Add(modelPath);
+                    modelPathList.Add(modelPath);
                     insNameList.Add(insName);
-                    matLocalPosList.Add(worldPos);
+                    worldCenterList.Add(worldPos);
                     matPosList.Add(localPos);
                     matRotList.Add(localRot);
 
                     if (Undo)
                     {
-                        sviewControl.GetUnDoRecorder().EditInstance(bottleInstance);
+                        sviewControl.GetUnDoRecorder().EditInstance(ins);
                     }
                     
                 }
 
             }
             //第一帧
-            sviewControl.AnimationAPI.AddInsPosRotKeyFrame(downlodPathList, insNameList, matPosList, matRotList, matLocalPosList, newBehaviorAction);
+            sviewControl.AnimationAPI.AddInsPosRotKeyFrame(modelPathList, insNameList, matPosList, matRotList, worldCenterList, newBehaviorAction);
        
             //从第二帧开始
             Vector3 transVector = new Vector3();
@@ -237,18 +237,18 @@ namespace MIROVIA.SView.JsonScript
                     matRotList.Add(localRot1);
                 }
                 //循环实例列表，取出矩阵更新到实例
-                sviewControl.AnimationAPI.AddInsPosRotKeyFrame(downlodPathList, insNameList, matPosList, matRotList, matLocalPosList, newBehaviorAction);
+                sviewControl.AnimationAPI.AddInsPosRotKeyFrame(modelPathList, insNameList, matPosList, matRotList, worldCenterList, newBehaviorAction);
             }
 
             if (Fadeout)
             {
                 //隐藏动画
-                sviewControl.AnimationAPI.AddVisibleFadeKeyFrame(downlodPathList, insNameList, false, newBehaviorAction);
+                sviewControl.AnimationAPI.AddVisibleFadeKeyFrame(modelPathList, insNameList, false, newBehaviorAction);
             }
 
-            downlodPathList.Clear();
+            modelPathList.Clear();
             insNameList.Clear();
-            matLocalPosList.Clear();
+            worldCenterList.Clear();
             matPosList.Clear();
             matRotList.Clear();
 
@@ -279,8 +279,8 @@ namespace MIROVIA.SView.JsonScript
 
             //求出旋转对象的坐标原点在父实例对象空间的坐标
             matrix_rot.SetRotation(q_rot.RotationMatrix());
-            Vector4 rotCenter1 = new Vector4(rotCenter.m_x, rotCenter.m_y, rotCenter.m_z, 1.0f);
-            rotCenter = parentMatrixInv.Multiply(rotCenter1);
+            Vector4 homogeneousCenter = new Vector4(rotCenter.m_x, rotCenter.m_y, rotCenter.m_z, 1.0f);
+            rotCenter = parentMatrixInv.Multiply(homogeneousCenter);
 
             //构造平移矩阵，将旋转对象对齐到父对象的空间原点
             matrix_trans.SetTranslation(rotCenter);
