@@ -26,7 +26,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job3_ModelAppearanceAndPlacement()
+        public void ModelAppearanceAndPlacement()
         {
             ScriptRun run = new ScriptRun();
 
@@ -56,7 +56,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job3_AnUnknownPartOrAMissingKeyIsAFailure()
+        public void AnUnknownPartOrAMissingKeyIsAFailure()
         {
             AssertEachFailsAlone(
                 Action("ResetModelColor", "{'plcPath':'PATH|0|9'}"),
@@ -67,7 +67,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job4_ModelViews()
+        public void ModelViews()
         {
             ScriptRun run = new ScriptRun();
 
@@ -88,7 +88,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job4_AViewWithoutAnIdIsNotShownNorRemoved()
+        public void AViewWithoutAnIdIsNotShownNorRemoved()
         {
             ScriptRun run = new ScriptRun();
 
@@ -99,7 +99,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job5_Clipping()
+        public void Clipping()
         {
             ScriptRun run = new ScriptRun();
 
@@ -118,7 +118,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job6_AnnotationsAndMeasures()
+        public void AnnotationsAndMeasures()
         {
             ScriptRun run = new ScriptRun();
 
@@ -143,7 +143,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job6_AnUnknownIdOrAMissingColourIsAFailure()
+        public void AnUnknownIdOrAMissingColourIsAFailure()
         {
             AssertEachFailsAlone(
                 Action("RemoveAnnotation", "{'id':5}"),
@@ -153,7 +153,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job7_Hotspots()
+        public void Hotspots()
         {
             ScriptRun run = new ScriptRun();
 
@@ -174,7 +174,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job8_Background()
+        public void Background()
         {
             ScriptRun run = new ScriptRun();
 
@@ -198,7 +198,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job9_DisplaySettings()
+        public void DisplaySettings()
         {
             ScriptRun run = new ScriptRun();
 
@@ -238,7 +238,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job10_CameraAndWalkThrough()
+        public void CameraAndWalkThrough()
         {
             ScriptRun run = new ScriptRun();
 
@@ -261,7 +261,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job10_AWrongDirectionOrAPointOffTheViewerIsAFailure()
+        public void AWrongDirectionOrAPointOffTheViewerIsAFailure()
         {
             AssertEachFailsAlone(
                 Action("SetUpDirection", "{'value':9}"),
@@ -270,7 +270,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job11_SelectionAndPicking()
+        public void SelectionAndPicking()
         {
             ScriptRun run = new ScriptRun();
 
@@ -289,7 +289,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job12_GeometryCreation()
+        public void GeometryCreation()
         {
             ScriptRun run = new ScriptRun();
 
@@ -311,7 +311,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job13_Files()
+        public void Files()
         {
             ScriptRun run = new ScriptRun();
             string[] saves = Enumerable.Range(0, 8).Select(type => Action("Save", "{'type':" + type + ",'filePath':'/out/f" + type + "','plcPath':'PATH|0|1'}")).ToArray();
@@ -330,7 +330,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job13_AMissingFileOrTypeIsAFailure()
+        public void AMissingFileOrTypeIsAFailure()
         {
             AssertEachFailsAlone(
                 Action("Import", "{'filePath':'/in/a.svl'}"),
@@ -340,7 +340,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job14_PartEditing()
+        public void PartEditing()
         {
             ScriptRun run = new ScriptRun();
 

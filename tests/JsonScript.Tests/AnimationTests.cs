@@ -13,7 +13,7 @@ namespace JsonScript.Tests
         private static CLIAniPoint Point(CLIKeyFrame frame, int index) { return (CLIAniPoint)frame.Values[index]; }
 
         [Fact]
-        public void Job15_RecordedAnimationsComputeKeyFramesFromTheModels()
+        public void RecordedAnimationsComputeKeyFramesFromTheModels()
         {
             ScriptRun run = new ScriptRun();
             run.Part(1).SetBoundingBox(new Vector3(9, -1, -1), new Vector3(11, 1, 1));
@@ -67,7 +67,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job15_AnAnimationWithoutItsDataRecordsNothingAndEndsAsAFailure()
+        public void AnAnimationWithoutItsDataRecordsNothingAndEndsAsAFailure()
         {
             ScriptRun run = new ScriptRun();
 
@@ -82,7 +82,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job16_AnimationPlayback()
+        public void AnimationPlayback()
         {
             ScriptRun run = new ScriptRun();
 
@@ -119,7 +119,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job16_ASpeedWithoutAValueIsAFailure()
+        public void ASpeedWithoutAValueIsAFailure()
         {
             ScriptRun run = new ScriptRun();
 

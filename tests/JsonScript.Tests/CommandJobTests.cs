@@ -19,7 +19,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job17_FileAndEditCommands()
+        public void FileAndEditCommands()
         {
             RunEach(
                 new[] { "Open", "Open", "Close", "Save", "SaveAs", "ImportFile", "ExportFile", "Undo", "Redo", "License", "Option", "DocumentOption" },
@@ -28,7 +28,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job18_ModelAndViewCommands()
+        public void ModelAndViewCommands()
         {
             RunEach(
                 new[] { "FreeMove", "MoveRotation", "ZoomModel", "RestoreLocation", "AssembleModels", "Explode", "Explode", "ChangeCameraToFace", "SelectAllShapes",
@@ -40,7 +40,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job19_AnnotationMeasureAndMarkCommands()
+        public void AnnotationMeasureAndMarkCommands()
         {
             RunEach(
                 new[] { "CreateAnnotation", "EditAnnotation", "DeleteAnnotation", "CreateHotSpot", "DeleteHotspot", "CreateClip", "CreateClipByThreePoints",
@@ -52,7 +52,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job20_GeometryBomAndMaterialCommands()
+        public void GeometryBomAndMaterialCommands()
         {
             RunEach(
                 new[] { "MergeFaces", "MergeModels", "MergeModelsByLevel", "GenerateEnvelope", "DescomposeModel", "SimplifyFaces", "CreatePoint", "CreateLine",
@@ -65,7 +65,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job21_AnimationRecordingCommandsTurnOnTheRecordingUIFirst()
+        public void AnimationRecordingCommandsTurnOnTheRecordingUIFirst()
         {
             string[] names = { "RecordMoveRotationAnimation", "RecordUnscrewAnimation", "RecordMoveAlongTracksAnimation", "RecordMoveCameraAlongTracksAnimation",
                 "RecordFadeInAnimation", "RecordFadeOutAnimation", "RecordColorAnimation", "RecordTwinkleAnimation", "RecordImageAnimation",
@@ -77,7 +77,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job21_WithTheRecordingUIShownNoSetTranscribeIsSent()
+        public void WithTheRecordingUIShownNoSetTranscribeIsSent()
         {
             ScriptRun run = new ScriptRun();
             run.Control.AnimationAPI.SetShowRecUI(true);
@@ -89,7 +89,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job21_RecordingFailsWhenTheHostRefusesSetTranscribeOrTheTool()
+        public void RecordingFailsWhenTheHostRefusesSetTranscribeOrTheTool()
         {
             ScriptRun run = new ScriptRun();
             PluginManager.GetInstance().Refused.Add("SetTranscribe");

@@ -10,7 +10,7 @@ namespace JsonScript.Tests
     public class EngineTests
     {
         [Fact]
-        public void Job1_RunsActionsOneAfterAnotherFromTheRegistry()
+        public void RunsActionsOneAfterAnotherFromTheRegistry()
         {
             ScriptRun run = new ScriptRun();
 
@@ -28,7 +28,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job1_SkipsAnUnknownNameAndAnEntryWithoutParas()
+        public void SkipsAnUnknownNameAndAnEntryWithoutParas()
         {
             ScriptRun run = new ScriptRun();
 
@@ -43,7 +43,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job1_AScriptWithNoUsableActionAnswersTheErrorCode()
+        public void AScriptWithNoUsableActionAnswersTheErrorCode()
         {
             ScriptRun run = new ScriptRun();
 
@@ -54,7 +54,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job1_AFailingFirstActionAnswersTheErrorCodeAndTheNextStillRuns()
+        public void AFailingFirstActionAnswersTheErrorCodeAndTheNextStillRuns()
         {
             ScriptRun run = new ScriptRun();
 
@@ -67,7 +67,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job2_RunsCommandsAndTheActionsCommand()
+        public void RunsCommandsAndTheActionsCommand()
         {
             ScriptRun run = new ScriptRun();
 
@@ -86,7 +86,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job2_StopsAtTheFirstFailingCommand()
+        public void StopsAtTheFirstFailingCommand()
         {
             ScriptRun run = new ScriptRun();
             PluginManager.GetInstance().Refused.Add("menu_Save");
@@ -99,7 +99,7 @@ namespace JsonScript.Tests
         }
 
         [Fact]
-        public void Job2_OneManagerParsesBothListsOfAScript()
+        public void OneManagerParsesBothListsOfAScript()
         {
             ScriptRun run = new ScriptRun();
             SScriptManager manager = new SScriptManager(run.Control,
