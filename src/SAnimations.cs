@@ -617,21 +617,21 @@ namespace MIROVIA.SView.JsonScript
                 pImage.SetFixShowInScreen(true);
                 sviewControl.ScreenUILayerManager.AddHud(pImage);
 
-                string ImagePath2 = "IMAGE:";
-                ImagePath2 += strDesPath.Substring(strDesPath.LastIndexOf("\\") + 1);
-                ImagePath2 += "\\";
-                ImagePath2 += strFileName;
+                string saImagePath = "IMAGE:";
+                saImagePath += strDesPath.Substring(strDesPath.LastIndexOf("\\") + 1);
+                saImagePath += "\\";
+                saImagePath += strFileName;
 
-                AnimationDesignerCLI.CLIAniPoint pPos2 = new AnimationDesignerCLI.CLIAniPoint();
-                pPos2.X = fMidPointX;
-                pPos2.Y = fMidPointY;
-                pPos2.Z = 0f;
-                AnimationDesignerCLI.CLIAniPoint pSize2 = new AnimationDesignerCLI.CLIAniPoint();
-                pSize2.X = fWinHeight / fHeight;
-                pSize2.Y = fWinWidth / fWinHeight;
-                pSize2.Z = fWidth / fHeight;
+                AnimationDesignerCLI.CLIAniPoint pPos = new AnimationDesignerCLI.CLIAniPoint();
+                pPos.X = fMidPointX;
+                pPos.Y = fMidPointY;
+                pPos.Z = 0f;
+                AnimationDesignerCLI.CLIAniPoint pSize = new AnimationDesignerCLI.CLIAniPoint();
+                pSize.X = fWinHeight / fHeight;
+                pSize.Y = fWinWidth / fWinHeight;
+                pSize.Z = fWidth / fHeight;
                 sviewControl.AnimationAPI.SetAutoKeyFrameNum(Interval * newBehaviorAction.GetTicksPerSecond() / 1);
-                sviewControl.AnimationAPI.AddImageVisibleKeyFrame(ImagePath2, strFileName, pPos2, pSize2, false, (AnimationDesignerCLI.CLISAnimation)null, newBehaviorAction);
+                sviewControl.AnimationAPI.AddImageVisibleKeyFrame(saImagePath, strFileName, pPos, pSize, false, (AnimationDesignerCLI.CLISAnimation)null, newBehaviorAction);
                 if (System.IO.File.Exists(strDestImagePath))
                 {
                     System.IO.File.Delete(strDestImagePath);

@@ -63,10 +63,10 @@ namespace MIROVIA.SView.JsonScript
             }
 
             int modelNum = System.Math.Abs(Round) * 3 + 1;
-            int FramePerRound = newBehaviorAction.GetTicksPerSecond() * Interval / (modelNum - 1);
+            int framePerRound = newBehaviorAction.GetTicksPerSecond() * Interval / (modelNum - 1);
 
-            if (FramePerRound < 5) FramePerRound = 5;
-            sviewControl.AnimationAPI.SetAutoKeyFrameNum(FramePerRound);  
+            if (framePerRound < 5) framePerRound = 5;
+            sviewControl.AnimationAPI.SetAutoKeyFrameNum(framePerRound);  
             bool autoKey = sviewControl.AnimationAPI.GetAutoKey();
             sviewControl.AnimationAPI.SetAutoKey(true);
             bool orgRecStatus = sviewControl.AnimationAPI.GetRecStatus();
