@@ -45,6 +45,7 @@ namespace MIROVIA.SView.JsonScript
 
         public override bool ExecuteCommand()
         {
+            SendBeforeEvent(this, this.CommandName);
             int hr = MIROVIA.SView.PluginBase.PluginManager.GetInstance().ExecuteCmd("MaterialTexture");
             SendAfterEvent(this, this.GetCommandInfo(hr == 0));
 

@@ -154,6 +154,7 @@ namespace MIROVIA.SView.JsonScript
                 this.playAnimationTimer.Stop();
 
                 SendAfterEvent(this, GetActionInfo(false));
+                return;
             }
 
             if (PlayState)
@@ -166,7 +167,7 @@ namespace MIROVIA.SView.JsonScript
 
                 this.playAnimationTimer.Stop();
 
-                SendAfterEvent(this, GetActionInfo(true));
+                SendAfterEvent(this, GetActionInfo(bStartPlay));
             }
         }
 
@@ -206,7 +207,7 @@ namespace MIROVIA.SView.JsonScript
             }
             catch (System.Exception)
             {
-
+                PlayState = true;
             }
         }
 

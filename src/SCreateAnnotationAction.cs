@@ -40,6 +40,8 @@ namespace MIROVIA.SView.JsonScript
                 return false;
             }
 
+            SendBeforeEvent(this, this.ActionName);
+
             //执行标注测量动作
             bOk = CreateAnnotation();
 

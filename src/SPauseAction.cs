@@ -17,7 +17,7 @@ namespace MIROVIA.SView.JsonScript
 
             SendBeforeEvent(this, ActionName);
             bool bRet = Pause();
-            SendAfterEvent(this, GetActionInfo(bResult));
+            SendAfterEvent(this, GetActionInfo(bRet));
 
             return bRet;
         }

@@ -19,6 +19,7 @@ namespace MIROVIA.SView.JsonScript
         }
         public override bool ExecuteCommand()
         {
+            SendBeforeEvent(this, CommandName);
             PluginManager pm = PluginManager.GetInstance();
 
             int result = 0;

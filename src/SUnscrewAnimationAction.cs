@@ -63,7 +63,7 @@ namespace MIROVIA.SView.JsonScript
             }
 
             int modelNum = System.Math.Abs(Round) * 3 + 1;
-            int framePerRound = newBehaviorAction.GetTicksPerSecond() * Interval / (modelNum - 1);
+            int framePerRound = newBehaviorAction.GetTicksPerSecond() * Interval / System.Math.Max(modelNum - 1, 1);
 
             if (framePerRound < 5) framePerRound = 5;
             sviewControl.AnimationAPI.SetAutoKeyFrameNum(framePerRound);  

@@ -12,6 +12,7 @@ namespace JsonScript.Tests
         {
             Assert.Equal(0, run.Result);
             Assert.Equal(count, run.After.Count);
+            Assert.Equal(run.After.Select(info => info.Substring(0, info.IndexOf(':'))), run.Before);
             Assert.All(run.After, info => Assert.EndsWith(": Action Success", info));
         }
 

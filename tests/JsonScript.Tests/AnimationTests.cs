@@ -28,7 +28,8 @@ namespace JsonScript.Tests
                 Action("ColorAnimation", "{'plcPath':'PATH|0|2','color':[255,0,0],'interval':0}"),
                 Action("TwinkleAnimation", "{'plcPath':'PATH|0|0','color':[0,255,0],'count':2,'interval':0}"),
                 Action("ImageAnimation", "{'imageFilePath':'" + image + "','firstPickPoint':[100,100],'secondPickPoint':[300,200]}"),
-                Action("UnscrewAnimation", "{'plcPath':'PATH|0|2','direction':0,'offset':30,'round':1,'fadeout':false,'interval':0}")), 12);
+                Action("UnscrewAnimation", "{'plcPath':'PATH|0|2','direction':0,'offset':30,'round':1,'fadeout':false,'interval':0}"),
+                Action("UnscrewAnimation", "{'plcPath':'PATH|0|1','round':0,'fadeout':false,'interval':0}")), 12);
 
             CLIKeyFrame move = Assert.Single(run.KeyFrames(1));
             Assert.Equal("CLI_SAT_Direct:PATH|0|2", move.Path);
@@ -44,6 +45,8 @@ namespace JsonScript.Tests
             Assert.Equal("Visible", unscrew[5].Kind);
             Assert.Equal("Default copy", run.Part(0).GetMaterial().Name);
             Assert.Equal(30.0f, Point(run.KeyFrames(8)[4], 0).X, 3);
+            Assert.Equal(2, run.KeyFrames(9).Count);
+            Assert.False(run.Control.AnimationAPI.GetShowRecUI());
 
             Assert.Equal(new[] { "CLI_SAT_Direct:PATH|0|1", "CLI_SAT_Direct:MEASURE|7", "CLI_SAT_Direct:NOTE|1" }, run.KeyFrames(4).Select(f => f.Path));
             Assert.All(run.KeyFrames(4), f => Assert.Equal(false, f.Values[0]));
@@ -61,7 +64,7 @@ namespace JsonScript.Tests
             Assert.Single(run.Control.ScreenUILayerManager.Huds);
 
             Assert.All(run.Control.AnimationAPI.GetSAManager().Actions, a => Assert.True(a.Played));
-            Assert.Equal(9, run.After.Count);
+            Assert.Equal(10, run.After.Count);
             Assert.True(run.Journalled("CLIPlayEndCB failed"));
             File.Delete(image);
         }
@@ -74,11 +77,15 @@ namespace JsonScript.Tests
             run.RunActions(Actions(
                 Action("ColorAnimation", "{'plcPath':'PATH|0|2','interval':1}"),
                 Action("TwinkleAnimation", "{'plcPath':'PATH|0|2','color':[1,1,1],'interval':1}"),
-                Action("MoveAnimation", "{'plcPath':'PATH|0|9','interval':1}")), 6);
+                Action("MoveAnimation", "{'plcPath':'PATH|0|9','interval':1}"),
+                Action("ColorAnimation", "{'plcPath':'PATH|0|2','interval':0}")), 6);
 
             Assert.All(run.Control.AnimationAPI.GetSAManager().Actions, a => Assert.Empty(a.KeyFrames));
-            Assert.Equal(3, run.After.Count);
-            Assert.Equal("MoveAnimation: Action Failure", run.After.Last());
+            Assert.Equal(new[] { "ColorAnimation: Action Failure", "TwinkleAnimation: Action Failure", "MoveAnimation: Action Failure", "ColorAnimation: Action Failure" }, run.After);
+
+            run = new ScriptRun();
+            run.RunActions(Actions(Action("MoveAnimation", "{'interval':1}")), 1);
+            Assert.Equal("MoveAnimation: Action Failure", Assert.Single(run.After));
         }
 
         [Fact]

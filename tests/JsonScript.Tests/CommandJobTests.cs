@@ -15,6 +15,7 @@ namespace JsonScript.Tests
 
             Assert.Equal(0, run.Result);
             Assert.Equal(names.Select(name => name + ": Command Success"), run.After);
+            Assert.Equal(names, run.Before);
             Assert.Equal(hostCommands, run.Control.Journal.Where(line => line.StartsWith("PluginManager.ExecuteCmd(")).Select(line => line.Substring(25, line.IndexOf(") -> ") - 25)));
         }
 
